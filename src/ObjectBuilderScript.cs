@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// BuildObject has an empty body.
+/// </summary>
+public class ObjectBuilderScript : MonoBehaviour
+{	
+	public void BuildObject ()
+	{
+	}
+}
