@@ -1,0 +1,49 @@
+// Stand-in for Google Play Games' DummyClient (the editor client): nobody is signed in; every call is logged and callbacks get false.
+using System;
+using UnityEngine;
+using GooglePlayGames.BasicApi;
+
+namespace GooglePlayGames.BasicApi
+{
+	public class DummyClient : IPlayGamesClient
+	{
+		public void Authenticate(Action<bool> callback, bool silent)
+		{
+			Debug.Log("DummyClient: Authenticate - nobody is signed in");
+			if (callback != null) callback(false);
+		}
+
+		public bool IsAuthenticated()
+		{
+			Debug.Log("DummyClient: IsAuthenticated false");
+			return false;
+		}
+
+		public void SignOut()
+		{
+			Debug.Log("DummyClient: SignOut");
+		}
+
+		public void SubmitScore(string leaderboardId, long score, Action<bool> callback)
+		{
+			Debug.Log("DummyClient: SubmitScore " + leaderboardId + " " + score + " - not signed in");
+			if (callback != null) callback(false);
+		}
+
+		public void UnlockAchievement(string achievementId, Action<bool> callback)
+		{
+			Debug.Log("DummyClient: UnlockAchievement " + achievementId + " - not signed in");
+			if (callback != null) callback(false);
+		}
+
+		public void ShowLeaderboardUI(string leaderboardId)
+		{
+			Debug.Log("DummyClient: ShowLeaderboardUI " + leaderboardId + " - not signed in");
+		}
+
+		public void ShowAchievementsUI()
+		{
+			Debug.Log("DummyClient: ShowAchievementsUI - not signed in");
+		}
+	}
+}
