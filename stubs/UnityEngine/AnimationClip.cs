@@ -1,0 +1,26 @@
+// Stand-in for Unity's AnimationClip and WrapMode: a named clip with a length; no curves.
+namespace UnityEngine
+{
+    public enum WrapMode
+    {
+        Default = 0,
+        Once = 1,
+        Clamp = 1,
+        Loop = 2,
+        PingPong = 4,
+        ClampForever = 8
+    }
+
+    public class AnimationClip : Object
+    {
+        public float length;
+        public WrapMode wrapMode = WrapMode.Default;
+
+        public AnimationClip() { }
+        public AnimationClip(string name, float length)
+        {
+            this.name = name;
+            this.length = length;
+        }
+    }
+}

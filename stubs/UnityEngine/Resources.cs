@@ -1,0 +1,106 @@
+// Stand-in for Unity's Resources: assets the host registered by path (prefabs), else files under
+// <working directory>/Assets/Resources by path without extension: .txt gives a TextAsset, .mat a Material,
+// .wav/.mp3/.ogg an AudioClip, .png a Texture2D. A missing asset is null. Loaded files are cached per path.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly string[] Extensions = { ".txt", ".mat", ".wav", ".mp3", ".ogg", ".png" };
+        static readonly List<KeyValuePair<string, Object>> registered = new List<KeyValuePair<string, Object>>();
+        static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+
+        public static void Register(string path, Object asset)
+        {
+            registered.Add(new KeyValuePair<string, Object>(Normalize(path), asset));
+        }
+
+        internal static void Reset()
+        {
+            registered.Clear();
+            cache.Clear();
+        }
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            path = Normalize(path);
+            for (int i = registered.Count - 1; i >= 0; i--)
+                if (registered[i].Key == path && systemTypeInstance.IsInstanceOfType(registered[i].Value))
+                    return registered[i].Value;
+            string root = Path.Combine(Root(), path);
+            foreach (string ext in Extensions)
+            {
+                string file = root + ext;
+                if (!File.Exists(file)) continue;
+                Object asset = LoadFile(file);
+                if (asset != null && systemTypeInstance.IsInstanceOfType(asset)) return asset;
+            }
+            return null;
+        }
+
+        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
+        public static Object[] LoadAll(string path, Type systemTypeInstance)
+        {
+            path = Normalize(path);
+            List<Object> found = new List<Object>();
+            foreach (KeyValuePair<string, Object> pair in registered)
+            {
+                int slash = pair.Key.LastIndexOf('/');
+                string folder = slash < 0 ? string.Empty : pair.Key.Substring(0, slash);
+                if (folder == path && systemTypeInstance.IsInstanceOfType(pair.Value) && !found.Contains(pair.Value))
+                    found.Add(pair.Value);
+            }
+            string dir = Path.Combine(Root(), path);
+            if (Directory.Exists(dir))
+            {
+                string[] files = Directory.GetFiles(dir);
+                Array.Sort(files, StringComparer.Ordinal);
+                foreach (string file in files)
+                {
+                    if (Array.IndexOf(Extensions, Path.GetExtension(file).ToLowerInvariant()) < 0) continue;
+                    Object asset = LoadFile(file);
+                    if (asset != null && systemTypeInstance.IsInstanceOfType(asset)) found.Add(asset);
+                }
+            }
+            return found.ToArray();
+        }
+
+        static string Root() { return Path.Combine(Directory.GetCurrentDirectory(), "Assets/Resources"); }
+
+        static string Normalize(string path) { return path.Replace('\\', '/').Trim('/'); }
+
+        static int BigEndian(byte[] b, int at) { return (b[at] << 24) | (b[at + 1] << 16) | (b[at + 2] << 8) | b[at + 3]; }
+
+        static Object LoadFile(string file)
+        {
+            Object asset;
+            if (cache.TryGetValue(file, out asset)) return asset;
+            string name = Path.GetFileNameWithoutExtension(file);
+            switch (Path.GetExtension(file).ToLowerInvariant())
+            {
+                case ".txt":
+                    byte[] bytes = File.ReadAllBytes(file);
+                    asset = new TextAsset(name, File.ReadAllText(file), bytes);
+                    break;
+                case ".mat":
+                    asset = new Material(name);
+                    break;
+                case ".png":
+                    byte[] png = File.ReadAllBytes(file);
+                    bool header = png.Length >= 24 && png[12] == 'I' && png[13] == 'H' && png[14] == 'D' && png[15] == 'R';
+                    asset = new Texture2D(name, header ? BigEndian(png, 16) : 1, header ? BigEndian(png, 20) : 1);
+                    break;
+                default:
+                    asset = new AudioClip(name, AudioClip.WavLength(File.ReadAllBytes(file)));
+                    break;
+            }
+            cache[file] = asset;
+            return asset;
+        }
+    }
+}
