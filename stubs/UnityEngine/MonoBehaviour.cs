@@ -1,0 +1,89 @@
+// Stand-in for Unity's MonoBehaviour: coroutines, Invoke/InvokeRepeating/CancelInvoke, print.
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        sealed class Invocation
+        {
+            public MonoBehaviour target;
+            public string method;
+            public float due, repeat;
+            public bool cancelled;
+        }
+
+        static readonly List<Invocation> invocations = new List<Invocation>();
+        internal readonly List<Coroutine> routines = new List<Coroutine>();
+
+        public static void print(object message) { Debug.Log(message); }
+
+        // ---- coroutines ----
+        public Coroutine StartCoroutine(IEnumerator routine) { return Coroutine.Start(this, routine, null); }
+        public Coroutine StartCoroutine(string methodName) { return StartNamed(methodName, null, false); }
+        public Coroutine StartCoroutine(string methodName, object value) { return StartNamed(methodName, value, true); }
+        Coroutine StartNamed(string methodName, object value, bool hasArg)
+        {
+            MethodInfo m = Engine.FindMethod(GetType(), methodName, hasArg ? 1 : 0);
+            if (m == null && hasArg) m = Engine.FindMethod(GetType(), methodName, 0);
+            if (m == null)
+            {
+                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+                return null;
+            }
+            object[] args = m.GetParameters().Length == 1 ? new object[] { value } : null;
+            return Coroutine.Start(this, m.Invoke(this, args) as IEnumerator, methodName);
+        }
+        public void StopCoroutine(string methodName)
+        {
+            foreach (Coroutine c in routines.ToArray()) if (c.methodName == methodName) c.Stop();
+        }
+        public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine c in routines.ToArray()) c.Stop();
+        }
+
+        // ---- invokes (go on while the object is inactive, stop when it is destroyed) ----
+        public void Invoke(string methodName, float time) { InvokeRepeating(methodName, time, 0f); }
+        public void InvokeRepeating(string methodName, float time, float repeatRate)
+        {
+            invocations.Add(new Invocation { target = this, method = methodName, due = Time.time + time, repeat = repeatRate });
+        }
+        public void CancelInvoke()
+        {
+            foreach (Invocation i in invocations) if (i.target == (object)this) i.cancelled = true;
+        }
+        public void CancelInvoke(string methodName)
+        {
+            foreach (Invocation i in invocations) if (i.target == (object)this && i.method == methodName) i.cancelled = true;
+        }
+        public bool IsInvoking()
+        {
+            foreach (Invocation i in invocations) if (i.target == (object)this && !i.cancelled) return true;
+            return false;
+        }
+        public bool IsInvoking(string methodName)
+        {
+            foreach (Invocation i in invocations) if (i.target == (object)this && i.method == methodName && !i.cancelled) return true;
+            return false;
+        }
+
+        internal static void RunInvokes()
+        {
+            foreach (Invocation i in invocations.ToArray())
+            {
+                if (i.cancelled || i.target.destroyed || Time.time < i.due) continue;
+                if (i.repeat > 0f) i.due += i.repeat; else i.cancelled = true;
+                MethodInfo m = Engine.FindMethod(i.target.GetType(), i.method, 0);
+                if (m == null) Debug.LogError("Trying to Invoke method: " + i.target.GetType().Name + "." + i.method + " couldn't be called.");
+                else Engine.Call(i.target, m, null);
+            }
+            invocations.RemoveAll(i => i.cancelled || i.target.destroyed);
+        }
+
+        internal static void ResetAll() { invocations.Clear(); }
+    }
+}
