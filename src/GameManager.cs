@@ -256,7 +256,7 @@ public class GameManager : MyLoader
 		Camera_Controller.Instance.Reset_SO ();
 		SetCameraMode (CameMode.MainUI);
 		MMCamera_Controller.Instance.Reset_SO ();
-		TrackManager.Instance.Reset_SO ();
+		PoolManager.Instance.Reset_SO ();
 		ObjectManager.Instance.Reset_SO ();
 		ObstacleManager.Instance.Reset_SO ();
 		PowerUp_Manager.Instance.Reset_SO ();
@@ -298,7 +298,7 @@ public class GameManager : MyLoader
 		Camera_Controller.Instance.Reset_SO ();
 		SetCameraMode (CameMode.MainUI);
 		MMCamera_Controller.Instance.Reset_SO ();
-		TrackManager.Instance.Reset_SO ();
+		PoolManager.Instance.Reset_SO ();
 		ObjectManager.Instance.Reset_SO ();
 		ObstacleManager.Instance.Reset_SO ();
 		GameOver_Controller.Instance.InitiateGameOver ();

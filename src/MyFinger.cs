@@ -25,7 +25,7 @@ public class MyFinger
 	
 	public	TouchPhase				phase;
 
-	public	PlayerSwipe.GestureType	gesture;
+	public	EasyTouch.GestureType	gesture;
 	
 	public 	GameObject				pickedObject;
 	public 	Camera					pickedCamera;

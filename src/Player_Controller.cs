@@ -842,6 +842,55 @@ public class Player_Controller : MyLoader
 		SumbledIntoAutomobile();
 	}
 	
+	void OnTriggerEnter (Collider Target)
+	{
+		if(IsPlayerAlive == false)
+			return;
+		
+		if (Target.gameObject.tag == "Coin")
+		{
+			GameManager.Instance.UpdateCoinCount();
+			SoundManager.Instance.Play_CoinSound(true);
+			Target.gameObject.SetActive(false);
+		}
+		else if (Target.gameObject.tag == "Star")
+		{
+			GameManager.Instance.UpdateStarCount();
+			Target.gameObject.SetActive(false);
+		}
+		else if (Target.gameObject.tag == "PowerUp_Pick")
+		{
+			PowerUp_Manager.Instance.ActivatePowerUp();
+			Target.gameObject.SetActive(false);
+		}
+		else
+		{
+			Obstacle_Controller OBC = Target.GetComponent<Obstacle_Controller>();
+			if(OBC == null)
+				return;
+			
+			// A hit while a lateral move is in progress is a stumble back to the lane it came from.
+			if(CheckSideCollision)
+			{
+				PlayerStumbled(Target.transform);
+			}
+			else if(OBC.OBC_Type == Obstacle_Controller.ObstacleType.Duckable)
+			{
+				if(!isRoll)
+					KillPlayer(DeathType.DeathByDuckable, Target.transform);
+			}
+			else if(OBC.OBC_Type == Obstacle_Controller.ObstacleType.Jumpable)
+			{
+				if(!isJump)
+					KillPlayer(DeathType.DeathByJumpable, Target.transform);
+			}
+			else
+			{
+				KillPlayer(DeathType.DeathByObstacle, Target.transform);
+			}
+		}
+	}
+	
 	
 	
 	//For the plays when player switches to CO of 1st Player	
@@ -956,6 +1005,8 @@ public class Player_Controller : MyLoader
 			// lane so that a stumble swap moves the runner one lane inward.
 			Prev_PositionStand	= Position.Move_Left1;
 		}
+		// A lane change is in progress until CheckLane reaches the lane; none starts at the outermost lane.
+		CheckSideCollision = (PositionStand != Position.Move_Left2_Stop);
 		
 		if(isBarSlide)
 		{
@@ -1004,6 +1055,8 @@ public class Player_Controller : MyLoader
 			// lane so that a stumble swap moves the runner one lane inward.
 			Prev_PositionStand	= Position.Move_Right1;
 		}
+		// A lane change is in progress until CheckLane reaches the lane; none starts at the outermost lane.
+		CheckSideCollision = (PositionStand != Position.Move_Right2_Stop);
 		
 		if(isBarSlide)
 		{

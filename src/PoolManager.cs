@@ -39,6 +39,12 @@ public class PoolManager : MonoBehaviour {
 		
 		Reset_SO();
 	}
+	void Update () {
+		// While the runner runs, the track is topped up ahead and recycled behind.
+		if(GameManager.Instance.IsPlayerRunning){
+			StartCoroutine(PoolNextObstaclePrefab());
+		}
+	}
 	private void CreateInitialTrackSet(){
 		StartCoroutine(PoolNextObstaclePrefab());
 	}
