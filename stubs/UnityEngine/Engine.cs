@@ -63,9 +63,10 @@ namespace UnityEngine
             for (int i = 0; i < frames && !Application.QuitRequested; i++) Step(dt);
         }
 
-        /// <summary>Forgets every object at once (no messages) and resets time and the data stand-ins.</summary>
+        /// <summary>Unloads the scene (OnDisable and OnDestroy, as Unity does) and resets time and the data stand-ins.</summary>
         public static void Reset()
         {
+            foreach (Component c in components.ToArray()) Retire(c);
             foreach (GameObject g in gameObjects) g.destroyed = true;
             foreach (Component c in components) c.destroyed = true;
             gameObjects.Clear();
