@@ -64,11 +64,18 @@ public class Mgr_Missions : MonoBehaviour {
 		CheckMissions(MissionType.Coins);
 	}
 
+	// GameManager zeroes the distance when a run ends, by going home or starting over.
+	private float LastDistance;
+
 	/// <summary>
-	/// Called every frame while running; the score is the run's score from GameManager.
+	/// Called every frame while running; the score is the run's score from GameManager. A distance
+	/// below the last one seen means a new run, whose counts start from zero.
 	/// </summary>
 	public void UpdateScoreCount()
 	{
+		if(GameManager.Instance.DistanceTravelled < LastDistance)
+			Reset_SO();
+		LastDistance = GameManager.Instance.DistanceTravelled;
 		ScoreCount = GameManager.Instance.GetLocalScore();
 		CheckMissions(MissionType.Score);
 	}
