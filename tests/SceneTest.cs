@@ -58,9 +58,10 @@ public abstract class SceneTest : IDisposable
 		MainUI_Controller.Instance.ShowHide_MainUI(true);
 	}
 
-	/// <summary>Starts a run from the main menu's Play button.</summary>
+	/// <summary>Starts a run from the main menu's Play button, on a launch that has shown the tutorial.</summary>
 	protected void StartRun()
 	{
+		PlayerPrefs.SetInt("KEY_TUTORIALS_SHOWN", 1);
 		LoadBehindLicence();
 		MainUI_Controller.Instance.OnClick_PlayButton();
 		Engine.Run(1);
