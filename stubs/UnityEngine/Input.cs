@@ -19,7 +19,15 @@ namespace UnityEngine
         {
             if (isHeld) held.Add(key); else held.Remove(key);
         }
-        public static void SetTouches(params Touch[] touches) { currentTouches = touches == null ? new Touch[0] : (Touch[])touches.Clone(); }
+        public static void SetTouches(params Touch[] touches)
+        {
+            currentTouches = touches == null ? new Touch[0] : (Touch[])touches.Clone();
+            // As Unity's simulateMouseWithTouches (on by default): the first finger also works mouse
+            // button 0, so a finger touching down counts in anyKeyDown.
+            bool down = currentTouches.Length > 0 && currentTouches[0].phase != TouchPhase.Ended && currentTouches[0].phase != TouchPhase.Canceled;
+            if (currentTouches.Length > 0) mouse = currentTouches[0].position;
+            SetKey(KeyCode.Mouse0, down);
+        }
         public static void SetMouse(Vector3 position, bool button0Held)
         {
             mouse = position;
