@@ -27,6 +27,12 @@ public static partial class GameScene
 				Add<MeshFilter>(part);
 				Add<MeshRenderer>(part);
 			}
+			// A row of buildings beside the street; Ctrl_RandomObject keeps one of the variants.
+			GameObject buildings = Make("Buildings", track.transform);
+			buildings.transform.localPosition = new Vector3(-8.0f, 0, 18.0f);
+			Add<Ctrl_RandomObject>(buildings);
+			for (int b = 0; b < 3; b++)
+				Add<MeshRenderer>(Make("Building_" + b, buildings.transform));
 			Resources.Register("InGame/Prefabs/Pf_Tracks/" + track.name, track);
 		}
 	}
