@@ -24,14 +24,4 @@ public abstract class dfControl : MonoBehaviour
 		get { return opacity; }
 		set { opacity = Mathf.Clamp01(value); }
 	}
-
-	public void Show()
-	{
-		IsVisible = true;
-	}
-
-	public void Hide()
-	{
-		IsVisible = false;
-	}
 }

@@ -18,10 +18,5 @@ public static class Vungle
 	{
 		Debug.Log("Vungle: playAd - no ad available");
 	}
-
-	public static bool isAdvertAvailable()
-	{
-		return false;
-	}
 }
 #pragma warning restore 0067

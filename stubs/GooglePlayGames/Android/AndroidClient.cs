@@ -19,11 +19,6 @@ namespace GooglePlayGames.Android
 			return false;
 		}
 
-		public void SignOut()
-		{
-			Debug.Log("AndroidClient: SignOut");
-		}
-
 		public void SubmitScore(string leaderboardId, long score, Action<bool> callback)
 		{
 			Debug.Log("AndroidClient: SubmitScore " + leaderboardId + " " + score + " - not signed in");
@@ -39,11 +34,6 @@ namespace GooglePlayGames.Android
 		public void ShowLeaderboardUI(string leaderboardId)
 		{
 			Debug.Log("AndroidClient: ShowLeaderboardUI " + leaderboardId + " - not signed in");
-		}
-
-		public void ShowAchievementsUI()
-		{
-			Debug.Log("AndroidClient: ShowAchievementsUI - not signed in");
 		}
 	}
 }

@@ -19,11 +19,6 @@ namespace GooglePlayGames.BasicApi
 			return false;
 		}
 
-		public void SignOut()
-		{
-			Debug.Log("DummyClient: SignOut");
-		}
-
 		public void SubmitScore(string leaderboardId, long score, Action<bool> callback)
 		{
 			Debug.Log("DummyClient: SubmitScore " + leaderboardId + " " + score + " - not signed in");
@@ -39,11 +34,6 @@ namespace GooglePlayGames.BasicApi
 		public void ShowLeaderboardUI(string leaderboardId)
 		{
 			Debug.Log("DummyClient: ShowLeaderboardUI " + leaderboardId + " - not signed in");
-		}
-
-		public void ShowAchievementsUI()
-		{
-			Debug.Log("DummyClient: ShowAchievementsUI - not signed in");
 		}
 	}
 }

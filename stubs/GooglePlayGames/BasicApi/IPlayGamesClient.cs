@@ -7,10 +7,8 @@ namespace GooglePlayGames.BasicApi
 	{
 		void Authenticate(Action<bool> callback, bool silent);
 		bool IsAuthenticated();
-		void SignOut();
 		void SubmitScore(string leaderboardId, long score, Action<bool> callback);
 		void UnlockAchievement(string achievementId, Action<bool> callback);
 		void ShowLeaderboardUI(string leaderboardId);
-		void ShowAchievementsUI();
 	}
 }
