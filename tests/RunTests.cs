@@ -7,12 +7,10 @@ public class RunTests : SceneTest
 	static Player_Controller Runner { get { return Player_Controller.Instance; } }
 	static Vector3 At { get { return Runner.transform.position; } }
 
-	// A returning player: Play leads straight to the run (the first play's tutorial is job 5).
-	public RunTests() { PlayerPrefs.SetInt("KEY_TUTORIALS_SHOWN", 1); }
-
 	[Fact]
 	public void PlayRunsTheSelectedModelForwardWithScoreAnimationAndCamera()
 	{
+		PlayerPrefs.SetInt("KEY_TUTORIALS_SHOWN", 1);	// as StartRun, stepping through the start
 		PlayerPrefs.SetInt("KEY_SELECTED_PLAYER", 2);
 		GameObject model = GameScene.Runner.GetComponent<Player_Controller>().PlayerSet[2];
 		model.GetComponent<PlayerProp>().StartSpeed = 30;

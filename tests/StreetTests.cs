@@ -9,9 +9,6 @@ public class StreetTests : SceneTest
 {
 	static float RunnerZ { get { return Player_Controller.Instance.transform.position.z; } }
 
-	// A returning player: Play leads straight to the run (the first play's tutorial is job 5).
-	public StreetTests() { PlayerPrefs.SetInt("KEY_TUTORIALS_SHOWN", 1); }
-
 	[Fact]
 	public void TrackIsLaidFromThePatternAheadAndRecycledBehind()
 	{
