@@ -12,15 +12,8 @@ namespace UnityEngine
     {
         public AnimationClip clip;
         public bool playAutomatically = true;
-        WrapMode mode = WrapMode.Default;
         List<AnimationState> states = new List<AnimationState>();
         bool autoChecked;
-
-        public WrapMode wrapMode
-        {
-            get { return mode; }
-            set { mode = value; foreach (AnimationState s in states) s.wrapMode = value; }
-        }
 
         public AnimationState this[string name]
         {
@@ -38,23 +31,6 @@ namespace UnityEngine
         }
 
         public void RemoveClip(string clipName) { states.RemoveAll(s => s.name == clipName); }
-
-        public AnimationClip GetClip(string name)
-        {
-            AnimationState s = this[name];
-            return s == null ? null : s.clip;
-        }
-
-        public int GetClipCount() { return states.Count; }
-
-        public bool isPlaying
-        {
-            get
-            {
-                foreach (AnimationState s in states) if (s.enabled) return true;
-                return false;
-            }
-        }
 
         public bool IsPlaying(string name)
         {
@@ -85,14 +61,8 @@ namespace UnityEngine
         }
 
         public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
 
         public void Stop() { foreach (AnimationState s in states) Rewind(s); }
-        public void Stop(string name)
-        {
-            AnimationState s = this[name];
-            if (s != null) Rewind(s);
-        }
 
         static void Rewind(AnimationState s)
         {
@@ -115,7 +85,7 @@ namespace UnityEngine
                 if (!s.enabled) continue;
                 s.time += dt * s.speed;
                 float length = s.length;
-                WrapMode wrap = s.wrapMode == WrapMode.Default ? mode : s.wrapMode;
+                WrapMode wrap = s.wrapMode;
                 if (wrap == WrapMode.Loop || wrap == WrapMode.PingPong)
                 {
                     if (length > 0f) s.time = Mathf.Repeat(s.time, length);

@@ -16,7 +16,6 @@ namespace UnityEngine
         public float length;
         public WrapMode wrapMode = WrapMode.Default;
 
-        public AnimationClip() { }
         public AnimationClip(string name, float length)
         {
             this.name = name;

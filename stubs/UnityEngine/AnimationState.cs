@@ -7,7 +7,6 @@ namespace UnityEngine
         public AnimationClip clip;
         public float time;
         public float speed = 1f;
-        public float weight = 1f;
         public int layer;
         public WrapMode wrapMode;
         // True while the state plays.

@@ -7,7 +7,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
         public AudioClip clip;
         bool playing;
 
@@ -16,6 +15,5 @@ namespace UnityEngine
         public void Play() { playing = true; }
         public void Stop() { playing = false; }
         public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }

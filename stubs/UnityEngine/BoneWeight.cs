@@ -1,9 +1,9 @@
-// Stand-in for Unity's BoneWeight: up to four bone indices and weights of one vertex.
+// Stand-in for Unity's BoneWeight: the first bone index and weight of one vertex.
 namespace UnityEngine
 {
     public struct BoneWeight
     {
-        public float weight0, weight1, weight2, weight3;
-        public int boneIndex0, boneIndex1, boneIndex2, boneIndex3;
+        public float weight0;
+        public int boneIndex0;
     }
 }

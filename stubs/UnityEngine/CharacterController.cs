@@ -15,13 +15,9 @@ namespace UnityEngine
         public Vector3 center = Vector3.zero;
         public float height = 2f;
         public float radius = 0.5f;
-        public float slopeLimit = 45f;
-        public float stepOffset = 0.3f;
         bool grounded;
-        Vector3 lastVelocity;
 
         public bool isGrounded { get { return grounded; } }
-        public Vector3 velocity { get { return lastVelocity; } }
 
         /// <summary>Moves the transform; the capsule's bottom cannot go below y = 0 and is grounded there after a downward move.</summary>
         public CollisionFlags Move(Vector3 motion)
@@ -34,7 +30,6 @@ namespace UnityEngine
             t.position = pos;
             grounded = motion.y <= 0f && bottom <= 1e-4f;
             if (grounded) flags = CollisionFlags.Below;
-            lastVelocity = Time.deltaTime > 0f ? (pos - start) / Time.deltaTime : Vector3.zero;
             return flags;
         }
 

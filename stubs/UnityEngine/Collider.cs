@@ -3,9 +3,6 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        bool enabledField = true;
-
-        public bool enabled { get { return enabledField; } set { enabledField = value; } }
         public bool isTrigger;
 
         public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
@@ -13,6 +10,6 @@ namespace UnityEngine
         /// <summary>World-space box; the base collider is a point at the transform's position.</summary>
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
-        internal bool Usable { get { return !destroyed && enabledField && gameObjectField.activeInHierarchy; } }
+        internal bool Usable { get { return !destroyed && gameObjectField.activeInHierarchy; } }
     }
 }

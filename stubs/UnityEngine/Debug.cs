@@ -8,10 +8,6 @@ namespace UnityEngine
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }
 
         public static void Log(object message) { Console.WriteLine(Text(message)); }
-        public static void Log(object message, Object context) { Console.WriteLine(Text(message)); }
-        public static void LogWarning(object message) { Console.WriteLine(Text(message)); }
-        public static void LogWarning(object message, Object context) { Console.WriteLine(Text(message)); }
         public static void LogError(object message) { Console.WriteLine(Text(message)); }
-        public static void LogError(object message, Object context) { Console.WriteLine(Text(message)); }
     }
 }

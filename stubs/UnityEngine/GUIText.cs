@@ -13,7 +13,6 @@ namespace UnityEngine
                 if (fontMaterial == null) fontMaterial = new Material("Font Material");
                 return fontMaterial;
             }
-            set { fontMaterial = value; }
         }
 
         protected internal override void OnEngineCloned()

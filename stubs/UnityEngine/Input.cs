@@ -57,10 +57,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return held.Contains(key) && !previous.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return !held.Contains(key) && previous.Contains(key); }
         public static bool GetKey(string name) { return GetKey(KeyFromName(name)); }
-        public static bool GetKeyDown(string name) { return GetKeyDown(KeyFromName(name)); }
-        public static bool GetKeyUp(string name) { return GetKeyUp(KeyFromName(name)); }
 
-        public static bool anyKey { get { return held.Count > 0; } }
         public static bool anyKeyDown
         {
             get
@@ -102,14 +99,11 @@ namespace UnityEngine
 
         // ---- mouse ----
         public static Vector3 mousePosition { get { return mouse; } }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
         // ---- touches ----
         public static Touch[] touches { get { return (Touch[])currentTouches.Clone(); } }
-        public static int touchCount { get { return currentTouches.Length; } }
-        public static Touch GetTouch(int index) { return currentTouches[index]; }
 
         // ---- joystick and axes ----
         public static string[] GetJoystickNames() { return (string[])joystickNames.Clone(); }

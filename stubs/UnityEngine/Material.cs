@@ -1,4 +1,4 @@
-// Stand-in for Unity's Material: shader properties (vectors, floats, colours, textures, texture offsets) kept in
+// Stand-in for Unity's Material: shader properties (vectors, floats, colours, texture offsets) kept in
 // dictionaries; nothing is rendered. Material(string name) is a convenience for the host and Resources.
 using System.Collections.Generic;
 
@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
         Dictionary<string, float> floats = new Dictionary<string, float>();
-        Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
         Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 
         public Material(string name) { this.name = name; }
@@ -18,13 +17,10 @@ namespace UnityEngine
             name = source.name;
             vectors = new Dictionary<string, Vector4>(source.vectors);
             floats = new Dictionary<string, float>(source.floats);
-            textures = new Dictionary<string, Texture>(source.textures);
             offsets = new Dictionary<string, Vector2>(source.offsets);
         }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
 
         public void SetVector(string propertyName, Vector4 vector) { vectors[propertyName] = vector; }
         public Vector4 GetVector(string propertyName)
@@ -46,13 +42,6 @@ namespace UnityEngine
         {
             float f;
             return floats.TryGetValue(propertyName, out f) ? f : 0f;
-        }
-
-        public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
-        public Texture GetTexture(string propertyName)
-        {
-            Texture t;
-            return textures.TryGetValue(propertyName, out t) ? t : null;
         }
 
         public void SetTextureOffset(string propertyName, Vector2 offset) { offsets[propertyName] = offset; }

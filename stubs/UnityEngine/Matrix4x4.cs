@@ -43,16 +43,12 @@ namespace UnityEngine
             }
         }
 
-        public static Matrix4x4 zero { get { return new Matrix4x4(); } }
         public static Matrix4x4 identity
         {
             get { Matrix4x4 m = new Matrix4x4(); m.m00 = m.m11 = m.m22 = m.m33 = 1f; return m; }
         }
 
         public Vector4 GetColumn(int i) { return new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]); }
-        public Vector4 GetRow(int i) { return new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]); }
-        public void SetColumn(int i, Vector4 v) { this[0, i] = v.x; this[1, i] = v.y; this[2, i] = v.z; this[3, i] = v.w; }
-        public void SetRow(int i, Vector4 v) { this[i, 0] = v.x; this[i, 1] = v.y; this[i, 2] = v.z; this[i, 3] = v.w; }
 
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
         {
@@ -66,24 +62,7 @@ namespace UnityEngine
             m.m33 = 1f;
             return m;
         }
-        public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) { this = TRS(pos, q, s); }
 
-        public static Matrix4x4 Scale(Vector3 v)
-        {
-            Matrix4x4 m = new Matrix4x4();
-            m.m00 = v.x; m.m11 = v.y; m.m22 = v.z; m.m33 = 1f;
-            return m;
-        }
-
-        public Vector3 MultiplyPoint(Vector3 v)
-        {
-            float x = m00 * v.x + m01 * v.y + m02 * v.z + m03;
-            float y = m10 * v.x + m11 * v.y + m12 * v.z + m13;
-            float z = m20 * v.x + m21 * v.y + m22 * v.z + m23;
-            float w = m30 * v.x + m31 * v.y + m32 * v.z + m33;
-            w = 1f / w;
-            return new Vector3(x * w, y * w, z * w);
-        }
         public Vector3 MultiplyPoint3x4(Vector3 v)
         {
             return new Vector3(m00 * v.x + m01 * v.y + m02 * v.z + m03,
@@ -97,52 +76,6 @@ namespace UnityEngine
                                m20 * v.x + m21 * v.y + m22 * v.z);
         }
 
-        public Matrix4x4 transpose
-        {
-            get
-            {
-                Matrix4x4 r = new Matrix4x4();
-                for (int i = 0; i < 4; i++)
-                    for (int j = 0; j < 4; j++)
-                        r[i, j] = this[j, i];
-                return r;
-            }
-        }
-
-        public Matrix4x4 inverse { get { return Inverse(this); } }
-
-        public static Matrix4x4 Inverse(Matrix4x4 m)
-        {
-            // Gauss-Jordan elimination with partial pivoting.
-            double[,] a = new double[4, 8];
-            for (int i = 0; i < 4; i++)
-            {
-                for (int j = 0; j < 4; j++) a[i, j] = m[i, j];
-                a[i, i + 4] = 1.0;
-            }
-            for (int c = 0; c < 4; c++)
-            {
-                int p = c;
-                for (int r = c + 1; r < 4; r++) if (Math.Abs(a[r, c]) > Math.Abs(a[p, c])) p = r;
-                if (Math.Abs(a[p, c]) < 1e-12) return zero;
-                if (p != c) for (int j = 0; j < 8; j++) { double t = a[c, j]; a[c, j] = a[p, j]; a[p, j] = t; }
-                double d = a[c, c];
-                for (int j = 0; j < 8; j++) a[c, j] /= d;
-                for (int r = 0; r < 4; r++)
-                {
-                    if (r == c) continue;
-                    double f = a[r, c];
-                    if (f == 0.0) continue;
-                    for (int j = 0; j < 8; j++) a[r, j] -= f * a[c, j];
-                }
-            }
-            Matrix4x4 res = new Matrix4x4();
-            for (int i = 0; i < 4; i++)
-                for (int j = 0; j < 4; j++)
-                    res[i, j] = (float)a[i, j + 4];
-            return res;
-        }
-
         public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
         {
             Matrix4x4 r = new Matrix4x4();
@@ -150,14 +83,6 @@ namespace UnityEngine
                 for (int j = 0; j < 4; j++)
                     r[i, j] = a[i, 0] * b[0, j] + a[i, 1] * b[1, j] + a[i, 2] * b[2, j] + a[i, 3] * b[3, j];
             return r;
-        }
-
-        public static Vector4 operator *(Matrix4x4 m, Vector4 v)
-        {
-            return new Vector4(m.m00 * v.x + m.m01 * v.y + m.m02 * v.z + m.m03 * v.w,
-                               m.m10 * v.x + m.m11 * v.y + m.m12 * v.z + m.m13 * v.w,
-                               m.m20 * v.x + m.m21 * v.y + m.m22 * v.z + m.m23 * v.w,
-                               m.m30 * v.x + m.m31 * v.y + m.m32 * v.z + m.m33 * v.w);
         }
 
         public static bool operator ==(Matrix4x4 a, Matrix4x4 b)

@@ -19,8 +19,6 @@ namespace UnityEngine
         public int[] triangles { get { return (int[])triangleData.Clone(); } set { triangleData = (int[])value.Clone(); } }
         public BoneWeight[] boneWeights { get { return (BoneWeight[])weightData.Clone(); } set { weightData = (BoneWeight[])value.Clone(); } }
         public Matrix4x4[] bindposes { get { return (Matrix4x4[])bindposeData.Clone(); } set { bindposeData = (Matrix4x4[])value.Clone(); } }
-        public int vertexCount { get { return vertexData.Length; } }
-        public int subMeshCount { get { return 1; } }
 
         internal Mesh Copy()
         {
@@ -31,8 +29,6 @@ namespace UnityEngine
             return m;
         }
 
-        public void CombineMeshes(CombineInstance[] combine) { CombineMeshes(combine, true, true); }
-        public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes) { CombineMeshes(combine, mergeSubMeshes, true); }
         public void CombineMeshes(CombineInstance[] combine, bool mergeSubMeshes, bool useMatrices)
         {
             List<Vector3> v = new List<Vector3>(), n = new List<Vector3>();

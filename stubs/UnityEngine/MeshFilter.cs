@@ -10,7 +10,6 @@ namespace UnityEngine
         public Mesh sharedMesh
         {
             get { return shared; }
-            set { shared = value; ownsMesh = false; }
         }
 
         public Mesh mesh

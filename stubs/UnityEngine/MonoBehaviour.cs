@@ -1,4 +1,4 @@
-// Stand-in for Unity's MonoBehaviour: coroutines, Invoke/InvokeRepeating/CancelInvoke, print.
+// Stand-in for Unity's MonoBehaviour: coroutines, Invoke/InvokeRepeating/CancelInvoke.
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -18,12 +18,9 @@ namespace UnityEngine
         static readonly List<Invocation> invocations = new List<Invocation>();
         internal readonly List<Coroutine> routines = new List<Coroutine>();
 
-        public static void print(object message) { Debug.Log(message); }
-
         // ---- coroutines ----
         public Coroutine StartCoroutine(IEnumerator routine) { return Coroutine.Start(this, routine, null); }
         public Coroutine StartCoroutine(string methodName) { return StartNamed(methodName, null, false); }
-        public Coroutine StartCoroutine(string methodName, object value) { return StartNamed(methodName, value, true); }
         Coroutine StartNamed(string methodName, object value, bool hasArg)
         {
             MethodInfo m = Engine.FindMethod(GetType(), methodName, hasArg ? 1 : 0);
@@ -36,11 +33,6 @@ namespace UnityEngine
             object[] args = m.GetParameters().Length == 1 ? new object[] { value } : null;
             return Coroutine.Start(this, m.Invoke(this, args) as IEnumerator, methodName);
         }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine c in routines.ToArray()) if (c.methodName == methodName) c.Stop();
-        }
-        public void StopCoroutine(Coroutine routine) { if (routine != null && routine.owner == this) routine.Stop(); }
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in routines.ToArray()) c.Stop();
@@ -55,20 +47,6 @@ namespace UnityEngine
         public void CancelInvoke()
         {
             foreach (Invocation i in invocations) if (i.target == (object)this) i.cancelled = true;
-        }
-        public void CancelInvoke(string methodName)
-        {
-            foreach (Invocation i in invocations) if (i.target == (object)this && i.method == methodName) i.cancelled = true;
-        }
-        public bool IsInvoking()
-        {
-            foreach (Invocation i in invocations) if (i.target == (object)this && !i.cancelled) return true;
-            return false;
-        }
-        public bool IsInvoking(string methodName)
-        {
-            foreach (Invocation i in invocations) if (i.target == (object)this && i.method == methodName && !i.cancelled) return true;
-            return false;
         }
 
         internal static void RunInvokes()

@@ -15,8 +15,6 @@ namespace UnityEngine
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
 
-        public int GetInstanceID() { return instanceId; }
-
         public override string ToString()
         {
             return IsNull(this) ? "null" : name + " (" + GetType().FullName + ")";
@@ -43,7 +41,6 @@ namespace UnityEngine
             Engine.QueueDestroy(obj, Time.time + Math.Max(0f, t));
         }
         public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
         public static void DontDestroyOnLoad(Object target) { }
 
         // ---- finders ----
@@ -65,12 +62,6 @@ namespace UnityEngine
             return (Object[])result;
         }
         public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
-        public static Object FindObjectOfType(Type type)
-        {
-            Object[] all = FindObjectsOfType(type);
-            return all.Length > 0 ? all[0] : null;
-        }
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
         // ---- instantiate ----
         public static Object Instantiate(Object original) { return Clone(original, false, Vector3.zero, Quaternion.identity); }

@@ -7,8 +7,6 @@ namespace UnityEngine
 
         public bool isPlaying { get { return playing; } }
         public void Play() { playing = true; }
-        public void Play(bool withChildren) { playing = true; }
         public void Stop() { playing = false; }
-        public void Stop(bool withChildren) { playing = false; }
     }
 }

@@ -45,7 +45,6 @@ namespace UnityEngine
             object v;
             return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
         }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static float GetFloat(string key, float defaultValue)
         {
             object v;
@@ -59,7 +58,6 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { values.Remove(key); Save(); }
         public static void DeleteAll() { values.Clear(); Save(); }
 
         public static void Save()

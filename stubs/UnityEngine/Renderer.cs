@@ -15,22 +15,10 @@ namespace UnityEngine
             set { SetFirst(value); ownsInstances = false; }
         }
 
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])shared.Clone(); }
-            set { shared = value == null ? new Material[0] : (Material[])value.Clone(); ownsInstances = false; }
-        }
-
         public Material material
         {
             get { MakeInstances(); return shared.Length > 0 ? shared[0] : null; }
             set { SetFirst(value); ownsInstances = true; }
-        }
-
-        public Material[] materials
-        {
-            get { MakeInstances(); return (Material[])shared.Clone(); }
-            set { shared = value == null ? new Material[0] : (Material[])value.Clone(); ownsInstances = true; }
         }
 
         // Nothing culls: an enabled renderer on an active object counts as seen.

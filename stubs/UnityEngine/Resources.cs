@@ -84,8 +84,7 @@ namespace UnityEngine
             switch (Path.GetExtension(file).ToLowerInvariant())
             {
                 case ".txt":
-                    byte[] bytes = File.ReadAllBytes(file);
-                    asset = new TextAsset(name, File.ReadAllText(file), bytes);
+                    asset = new TextAsset(name, File.ReadAllText(file));
                     break;
                 case ".mat":
                     asset = new Material(name);
@@ -96,7 +95,7 @@ namespace UnityEngine
                     asset = new Texture2D(name, header ? BigEndian(png, 16) : 1, header ? BigEndian(png, 20) : 1);
                     break;
                 default:
-                    asset = new AudioClip(name, AudioClip.WavLength(File.ReadAllBytes(file)));
+                    asset = new AudioClip(name);
                     break;
             }
             cache[file] = asset;

@@ -3,9 +3,6 @@ namespace UnityEngine
 {
     public class Rigidbody : Component
     {
-        public bool isKinematic;
-        public bool useGravity = true;
         public bool freezeRotation;
-        public Vector3 velocity;
     }
 }

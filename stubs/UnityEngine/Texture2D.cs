@@ -8,28 +8,17 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         Color[] pixels;
-        public TextureFormat format { get; private set; }
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
             this.width = width;
             this.height = height;
-            this.format = format;
             pixels = new Color[width * height];
         }
         internal Texture2D(string name, int width, int height) : this(width, height)
         {
             this.name = name;
-        }
-
-        public Color GetPixel(int x, int y) { return pixels[Index(x, y)]; }
-        public void SetPixel(int x, int y, Color color) { pixels[Index(x, y)] = color; }
-        int Index(int x, int y)
-        {
-            x = Mathf.Clamp(x, 0, width - 1);
-            y = Mathf.Clamp(y, 0, height - 1);
-            return y * width + x;
         }
 
         public void ReadPixels(Rect source, int destX, int destY)

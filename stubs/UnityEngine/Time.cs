@@ -6,7 +6,6 @@ namespace UnityEngine
         static float scale = 1f;
 
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float smoothDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
@@ -21,7 +20,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             scale = 1f;
-            deltaTime = unscaledDeltaTime = smoothDeltaTime = time = realtimeSinceStartup = 0f;
+            deltaTime = smoothDeltaTime = time = realtimeSinceStartup = 0f;
             frameCount = 0;
             fixedDeltaTime = 0.02f;
         }
@@ -29,7 +28,6 @@ namespace UnityEngine
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
             deltaTime = dt * scale;
             time += deltaTime;
             realtimeSinceStartup += dt;

@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
-        public float deltaTime;
         public int tapCount;
         public TouchPhase phase;
     }
