@@ -1,3 +1,4 @@
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -29,9 +30,27 @@ public class LoadingTests : SceneTest
 		LoadGame();
 		Assert.True(GameManager.Instance.GameFollowingPlayer);
 		Assert.False(MainUI_Controller.Instance.MainObject.activeSelf);
+		Assert.True(UserPopUp.Instance.UserDialog_List[7].activeSelf);
 		Assert.True(GameManager.Instance.Container_PauseMenu.activeSelf);
 		Assert.True(GameOver_Controller.Instance.isGameOverScreenVisible());
 		Assert.Equal(1, GameManager.Instance.GameLaunches);
 		Assert.Equal(1, PlayerPrefs.GetInt("KEY_TUTORIALS_SHOWN"));
+	}
+
+	[Fact]
+	public void SecondLaunchIsCountedAndShowsTheNextTip()
+	{
+		string prefs = Path.GetFullPath("loading-prefs.txt");
+		File.Delete(prefs);
+		GameScene.Load(prefs);
+		LoadGame();
+		GameScene.Load(prefs);
+		LoadGame();
+		Assert.Equal(2, GameManager.Instance.GameLaunches);
+		Assert.Equal(2, PlayerPrefs.GetInt("KEY_TUTORIALS_SHOWN"));
+		Assert.Equal(1, GameLoader.Instance.TipPanelList[1].Opacity);
+		Assert.Equal(0, GameLoader.Instance.TipPanelList[0].Opacity);
+		Assert.True(UserPopUp.Instance.UserDialog_List[7].activeSelf);
+		AssertNoErrors();
 	}
 }
