@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Pools the items that ObjectNodes place: one prefab per ObjectNode.Type, named after the type.
-/// Free instances are the inactive ones; a node hides its item again when the runner has passed.
+/// Free instances are the inactive ones that their node no longer holds; a node hides its item again
+/// when the runner has passed, and a pickup hides it before the node lets it go.
 /// </summary>
 public class ObjectManager : MonoBehaviour 
 {
@@ -12,6 +13,7 @@ public class ObjectManager : MonoBehaviour
 	public List<GameObject> ItemPrefabs;
 	
 	private List<GameObject> ItemPool = new List<GameObject>();
+	private Dictionary<GameObject, ObjectNode> ItemHolders = new Dictionary<GameObject, ObjectNode>();
 	
 	void Awake()
 	{
@@ -29,7 +31,7 @@ public class ObjectManager : MonoBehaviour
 		GameObject Item = null;
 		for (int i = 0; i < ItemPool.Count; i++)
 		{
-			if(ItemPool[i].activeSelf == false && ItemPool[i].name == ItemName)
+			if(ItemPool[i].activeSelf == false && ItemPool[i].name == ItemName && IsReleased(ItemPool[i]))
 			{
 				Item = ItemPool[i];
 				break;
@@ -48,6 +50,7 @@ public class ObjectManager : MonoBehaviour
 			ItemPool.Add(Item);
 		}
 		
+		ItemHolders[Item] = Node;
 		Item.transform.position = Node.transform.position;
 		Item.transform.rotation = Node.transform.rotation;
 		Item.SetActive(true);
@@ -61,6 +64,12 @@ public class ObjectManager : MonoBehaviour
 		}
 		
 		return Item;
+	}
+	
+	bool IsReleased(GameObject Item)
+	{
+		ObjectNode Holder = ItemHolders[Item];
+		return Holder == null || !Holder.gameObject.activeInHierarchy || Holder.GetPrefabObject() != Item;
 	}
 	
 	GameObject GetItemPrefab(string ItemName)

@@ -111,9 +111,9 @@ public class StreetTests : SceneTest
 	}
 
 	[Fact]
-	public void GetFreePrefabReusesAFreeItemOrMakesOneAndHasNoneForATypeWithoutPrefab()
+	public void GetFreePrefabReusesAnItemItsNodeLetGoOrMakesOneAndHasNoneForATypeWithoutPrefab()
 	{
-		LoadGame();
+		StartRun();
 		GameObject node = new GameObject("Node");
 		node.transform.position = new Vector3(2.1f, 0, 40);
 		ObjectNode objectNode = node.AddComponent<ObjectNode>();
@@ -132,6 +132,15 @@ public class StreetTests : SceneTest
 		Assert.Same(first, items.GetFreePrefab(objectNode));
 		Assert.Equal(node.transform.position, first.transform.position);
 		Assert.True(first.activeSelf);
+
+		// A picked-up item is hidden while its node still holds it: it is not handed on until let go.
+		ObjectNode holder = Object.FindObjectsOfType<ObjectNode>().First(n => n.GetPrefabObject() != null);
+		GameObject held = holder.GetPrefabObject();
+		held.SetActive(false);
+		objectNode.ObjType = holder.ObjType;
+		Assert.NotSame(held, items.GetFreePrefab(objectNode));
+		holder.DestroyNode();
+		Assert.Same(held, items.GetFreePrefab(objectNode));
 
 		objectNode.ObjType = ObjectNode.Type.Bench;
 		Assert.Null(items.GetFreePrefab(objectNode));
