@@ -39,6 +39,12 @@ public class Shop_Controller : MonoBehaviour {
 		MMCamera_Controller.Instance.MoveToPoint (MMCamera_Controller.TargetCamPoint.TowardsCentre);
 	}
 
+	public void OnClick_BuyCoins()
+	{
+		SoundManager.Instance.Play_ButtonClickSound();
+		Buy_Controller.Instance.ShowHide_Buy_Coins(true, false);
+	}
+
 	public void OpcacityChange(float Value)
 	{
 		MainObject.GetComponent<dfPanel>().Opacity = Value;

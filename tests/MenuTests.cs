@@ -92,18 +92,26 @@ public class MenuTests : SceneTest
 	}
 
 	[Fact]
-	public void RemoveAdsAsksTheStoreUnlessAdsAreAlreadyOff()
+	public void RemoveAdsAsksTheStoreUnlessAdsAreAlreadyOffAndLastsForTheNextLaunch()
 	{
+		SecondLaunch(() =>
+		{
+			Menu.OnClick_Remove_Ads();
+			Assert.Equal(0, GameManager.Instance.getAdsFree());
+			Assert.DoesNotContain("Game is Ads Free", Log.ToString());
+			PluginManager.Instance.buy_ads_free_success();
+			Assert.Equal(1, GameManager.Instance.getAdsFree());
+			Assert.False(GoogleAdMobWrapper.Instance.TopBannerVisible);
+		});
+		PlayerPrefs.SetInt("KEY_TUTORIALS_SHOWN", 1);
 		LoadBehindLicence();
-		Menu.OnClick_Remove_Ads();
-		Assert.Equal(0, GameManager.Instance.getAdsFree());
-		Assert.DoesNotContain("Game is Ads Free", Log.ToString());
-
-		PluginManager.Instance.buy_ads_free_success();
-		Assert.Equal(1, GameManager.Instance.getAdsFree());
+		Engine.Run(6);
 		Assert.False(GoogleAdMobWrapper.Instance.TopBannerVisible);
+		Assert.DoesNotContain("ShowInterstitial", Log.ToString());
 		Menu.OnClick_Remove_Ads();
 		Assert.Contains("Game is Ads Free", Log.ToString());
+		Menu.OnClick_PlayButton();
+		Assert.False(GoogleAdMobWrapper.Instance.BottomBannerVisible);
 		AssertNoErrors();
 	}
 

@@ -129,7 +129,9 @@ public class MissionShopTests : SceneTest
 
 		buy.ShowHide_Buy_Coins(true, true);
 		Assert.Equal("Not enough coins, Buy some", desc.Text);
-		buy.ShowHide_Buy_Coins(true, false);
+		buy.ShowHide_Buy_Coins(false, false);
+		shop.OnClick_BuyCoins();
+		Assert.True(buy.MainObject.activeSelf);
 		Assert.Equal("Online Store - Purchase Coins", desc.Text);
 		Assert.Equal(0.6f, shop.MainObject.GetComponent<dfPanel>().Opacity);
 
