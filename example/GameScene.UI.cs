@@ -39,8 +39,8 @@ public static partial class GameScene
 
 		Transform top = Panel("TopPanel", panel).transform;
 		controller.TopPanel = top;
-		Label("Lbl_TotalCoins", top, "0");
-		Label("Lbl_TotalStars", top, "0");
+		Bind(Label("Lbl_TotalCoins", top, "0"), controller, "TotalCoin");
+		Bind(Label("Lbl_TotalStars", top, "0"), controller, "TotalStar");
 		controller.Icon_Sound = Sprite("Icon_Sound", Button("Btn_Sound", top).transform, "Icon_SoundON").transform;
 		controller.FreeCoinsButton = Button("Btn_FreeCoins", top, "Free Coins");
 		controller.WaitButton = Button("Btn_Wait", top, "");
@@ -71,9 +71,9 @@ public static partial class GameScene
 	static void BuildInGame(Transform root, GameManager gameManager)
 	{
 		Transform inGame = Panel("UI_InGame", root, false).transform;
-		Label("Lbl_Score", inGame, "000000");
-		Label("Lbl_Coins", inGame, "0");
-		Label("Lbl_Stars", inGame, "0");
+		Bind(Label("Lbl_Score", inGame, "000000"), gameManager, "Score_String");
+		Bind(Label("Lbl_Coins", inGame, "0"), gameManager, "Coins_Local");
+		Bind(Label("Lbl_Stars", inGame, "0"), gameManager, "Stars_Local");
 		Button("Btn_Pause", inGame, "Pause");
 		Label("LBL_DailyCoinCounter", inGame, "");
 		gameManager.Container_InGame = inGame.gameObject;
@@ -96,9 +96,9 @@ public static partial class GameScene
 
 		Transform panel = Panel("Panel_GameOver", ui.transform).transform;
 		controller.MainObject = panel.gameObject;
-		controller.LabelTotalCoins = Label("Lbl_TotalCoins", panel, "0").transform;
-		controller.LabelLocalScore = Label("Lbl_LocalScore", panel, "0").transform;
-		controller.LabelLocalCoins = Label("Lbl_LocalCoins", panel, "0").transform;
+		controller.LabelTotalCoins = Bind(Label("Lbl_TotalCoins", panel, "0"), controller, "Coins_Total").transform;
+		controller.LabelLocalScore = Bind(Label("Lbl_LocalScore", panel, "0"), controller, "Score_Local").transform;
+		controller.LabelLocalCoins = Bind(Label("Lbl_LocalCoins", panel, "0"), controller, "Coins_Local").transform;
 		controller.NewHighScore = Label("Lbl_NewHighScore", panel).transform;
 		GameObject confetti = Make("Confetti", panel);
 		Add<ParticleSystem>(confetti);

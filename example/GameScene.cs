@@ -266,6 +266,17 @@ public static partial class GameScene
 		return label;
 	}
 
+	/// <summary>Shows a script's member on a label, as a dfPropertyBinding set in the inspector does.</summary>
+	static dfLabel Bind(dfLabel label, Component source, string member)
+	{
+		dfPropertyBinding binding = Add<dfPropertyBinding>(label.gameObject);
+		binding.SourceComponent = source;
+		binding.SourceMember = member;
+		binding.TargetControl = label;
+		binding.TargetProperty = "Text";
+		return label;
+	}
+
 	static dfButton Button(string name, Transform parent, string text = "")
 	{
 		dfButton button = Add<dfButton>(Make(name, parent));

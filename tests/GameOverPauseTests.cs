@@ -25,6 +25,8 @@ public class GameOverPauseTests : RunnerTest
 			Pick("Coin");
 			Pick("Star");
 		}
+		Assert.Equal("3", Label(GameManager.Instance.Container_InGame, "Lbl_Coins"));
+		Assert.Equal("3", Label(GameManager.Instance.Container_InGame, "Lbl_Stars"));
 		Crash();
 		int score = GameManager.Instance.Score_Local + (3 + 5 * 3) * 24;
 		Engine.Run(4.7f);
@@ -42,6 +44,9 @@ public class GameOverPauseTests : RunnerTest
 		Assert.Equal(3, Over.Coins_Local);
 		Assert.Equal(3, Over.Stars_Local);
 		Assert.Equal(3, Over.Coins_Total);
+		Assert.Equal("3", Label(Over.MainObject, "Lbl_TotalCoins"));
+		Assert.Equal("3", Label(Over.MainObject, "Lbl_LocalCoins"));
+		Assert.Equal(Over.Score_Local.ToString(), Label(Over.MainObject, "Lbl_LocalScore"));
 		Assert.Equal("New High Score", Over.NewHighScore.GetComponent<dfLabel>().Text);
 		Assert.True(Over.Confetti.GetComponent<ParticleSystem>().isPlaying);
 

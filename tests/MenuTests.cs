@@ -44,6 +44,9 @@ public class MenuTests : SceneTest
 		Assert.True(Menu.MainObject.activeSelf);
 		Assert.Equal(1234, Menu.TotalCoin);
 		Assert.Equal(56, Menu.TotalStar);
+		Engine.Step();
+		Assert.Equal("1234", Label(Menu.TopPanel.gameObject, "Lbl_TotalCoins"));
+		Assert.Equal("56", Label(Menu.TopPanel.gameObject, "Lbl_TotalStars"));
 		Assert.True(Menu.FreeCoinsButton.gameObject.activeSelf);
 		Assert.False(Menu.WaitButton.gameObject.activeSelf);
 

@@ -33,6 +33,7 @@ public class RunTests : SceneTest
 		Assert.Equal(1, game.DistanceTravelled, 1);
 		Assert.InRange(game.Score_Local, 5, 15);
 		Assert.Equal(game.Score_Local.ToString("000000"), game.Score_String);
+		Assert.Equal(game.Score_String, Label(game.Container_InGame, "Lbl_Score"));
 		Transform camera = Camera_Controller.Instance.transform;
 		Assert.Equal(At.z - 4, camera.position.z, 1);
 		Assert.Equal(At.x, camera.position.x, 1);

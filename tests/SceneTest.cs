@@ -76,6 +76,12 @@ public abstract class SceneTest : IDisposable
 		Engine.Step();
 	}
 
+	/// <summary>The text of the label a scene binds to a script's value.</summary>
+	protected static string Label(GameObject panel, string name)
+	{
+		return panel.transform.Find(name).GetComponent<dfLabel>().Text;
+	}
+
 	protected void AssertNoErrors()
 	{
 		Assert.DoesNotContain("Exception", Log.ToString());
