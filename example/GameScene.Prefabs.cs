@@ -144,13 +144,12 @@ public static partial class GameScene
 		return items;
 	}
 
-	static GameObject Pickup(List<GameObject> items, Transform prefabs, ObjectNode.Type type, string tag)
+	static void Pickup(List<GameObject> items, Transform prefabs, ObjectNode.Type type, string tag)
 	{
 		GameObject item = Make(type.ToString(), prefabs);
 		item.tag = tag;
 		Box(item, new Vector3(0, 1.0f, 0), new Vector3(1.0f, 1.0f, 1.0f));
 		items.Add(item);
-		return item;
 	}
 
 	static GameObject Obstacle(List<GameObject> items, Transform prefabs, ObjectNode.Type type,

@@ -17,8 +17,6 @@ public static partial class GameScene
 {
 	/// <summary>The runner (tag "Player"), reachable before its Player_Controller wakes.</summary>
 	public static GameObject Runner;
-	/// <summary>MainManager has no Instance of its own.</summary>
-	public static MainManager MainManager;
 
 	/// <summary>
 	/// Resets the engine, keeps PlayerPrefs in prefsFile when one is named, and loads the scene.
@@ -61,9 +59,9 @@ public static partial class GameScene
 		GameManager gameManager = Add<GameManager>(managerObject);
 
 		GameObject main = Make("MainManager", null, false);
-		MainManager = Add<MainManager>(main);
+		MainManager mainManager = Add<MainManager>(main);
 
-		gameLoader.EnableList = new List<MyLoader> { gameAttributes, gameManager, MainManager };
+		gameLoader.EnableList = new List<MyLoader> { gameAttributes, gameManager, mainManager };
 		BuildSplash(gameLoader);
 
 		MusicManager music = Add<MusicManager>(Make("MusicManager", null, false));
@@ -112,7 +110,7 @@ public static partial class GameScene
 		SwipeController swipeController = Add<SwipeController>(swipe);
 		swipeController.IsLoaded = true;	// its Start never sets it
 
-		MainManager.EnableList = new List<MyLoader> {
+		mainManager.EnableList = new List<MyLoader> {
 			music, Loaded(services), screenShot, Loaded(players), player, Loaded(gamePrefabs),
 			Loaded(uiRoot), Loaded(mainMenu), swipeController };
 	}

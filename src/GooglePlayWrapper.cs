@@ -3,8 +3,8 @@ using GooglePlayGames;
 using GooglePlayGames.BasicApi;
 
 /// <summary>
-/// Leaderboard and achievements through the Play Games client. Sign-in is tried silently at
-/// start and with the sign-in screen when the leaderboard is opened.
+/// Leaderboard and achievements through the Play Games client. Sign-in is tried with the sign-in
+/// screen when the leaderboard is opened.
 /// </summary>
 public class GooglePlayWrapper : MonoBehaviour {
 
@@ -32,12 +32,6 @@ public class GooglePlayWrapper : MonoBehaviour {
 	void Start ()
 	{
 		mClient = PlayGamesClientFactory.GetPlatformPlayGamesClient();
-		mClient.Authenticate(OnAuthenticated, true);
-	}
-
-	void OnAuthenticated(bool success)
-	{
-		Debug.Log("GooglePlayWrapper : Authenticated " + success);
 	}
 
 	public void openLeaderboard()
@@ -49,7 +43,6 @@ public class GooglePlayWrapper : MonoBehaviour {
 		}
 
 		mClient.Authenticate(delegate(bool success) {
-			OnAuthenticated(success);
 			if(success)
 				mClient.ShowLeaderboardUI(Leaderboard_ID);
 		}, false);

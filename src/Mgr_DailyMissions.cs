@@ -13,7 +13,7 @@ public class Mgr_DailyMissions : MonoBehaviour {
 
 	public GameObject DailyMissionPopUp;
 
-	public bool IsMissionOn;
+	private bool IsMissionOn;
 	private int LastRunCoins;
 
 	public static Mgr_DailyMissions Instance;
@@ -122,7 +122,7 @@ public class Mgr_DailyMissions : MonoBehaviour {
 		DailyMissionSetParent.GetChild(1).GetComponent<dfLabel>().Text = state;
 	}
 
-	public void ShowHide_DailyMissionPopUp(bool Show)
+	void ShowHide_DailyMissionPopUp(bool Show)
 	{
 		DailyMissionPopUp.SetActive(Show);
 		DailyMissionPopUp.GetComponent<dfPanel>().enabled = Show;

@@ -9,7 +9,7 @@ public class Mgr_Missions : MonoBehaviour {
 
 	const string KEY_MISSION_DONE = "KEY_MISSION_DONE_";	// + mission index
 
-	public enum MissionType
+	enum MissionType
 	{
 		Coins,
 		Score,
@@ -36,12 +36,12 @@ public class Mgr_Missions : MonoBehaviour {
 
 	const int ActiveMissionCount = 3;
 
-	public int CoinCount;
-	public int ScoreCount;
-	public int JumpCount;
-	public int RollCount;
-	public int StumbleCount;
-	public int BarrierJumpCount;
+	private int CoinCount;
+	private int ScoreCount;
+	private int JumpCount;
+	private int RollCount;
+	private int StumbleCount;
+	private int BarrierJumpCount;
 
 	public GameObject MissionPopUp;
 	public dfLabel MissionPopUpText;
@@ -189,7 +189,7 @@ public class Mgr_Missions : MonoBehaviour {
 		}
 	}
 
-	public void ShowHide_MissionPopUp(bool Show)
+	void ShowHide_MissionPopUp(bool Show)
 	{
 		MissionPopUp.SetActive(Show);
 		MissionPopUp.GetComponent<dfPanel>().enabled = Show;

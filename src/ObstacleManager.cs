@@ -15,15 +15,15 @@ public class ObstacleManager : MonoBehaviour
 	/// <summary>
 	/// The first group starts this far ahead of the runner, so a run begins on a free street.
 	/// </summary>
-	public float FirstGroup_Offset 	= 60.0f;
+	private float FirstGroup_Offset 	= 60.0f;
 	/// <summary>
 	/// Groups are laid until the last one ends this far ahead of the runner.
 	/// </summary>
-	public float LayAhead_Distance 	= 150.0f;
+	private float LayAhead_Distance 	= 150.0f;
 	/// <summary>
 	/// A group is destroyed once its end is this far behind the runner.
 	/// </summary>
-	public float Destroy_Offset 	= 80.0f;
+	private float Destroy_Offset 	= 80.0f;
 	
 	private List<ObstaclePrefab_Controller> ObstacleQueueList = new List<ObstaclePrefab_Controller>();
 	

@@ -12,13 +12,13 @@ public class PowerUp_Manager : MonoBehaviour
 	public bool TurboActive 	= false;
 	public bool DoubleXActive 	= false;
 	
-	public float PowerUp_Duration = 10.0f;
+	private float PowerUp_Duration = 10.0f;
 	
 	private float ShieldTime;
 	private float TurboTime;
 	private float DoubleXTime;
 	
-	public enum PowerUpType
+	enum PowerUpType
 	{
 		Shield = 0,
 		Turbo,
