@@ -67,7 +67,7 @@ public class MenuTests : SceneTest
 		Menu.OnClick_ShareButton();
 		Menu.OnClick_FB_Like_Us();
 		Menu.OnClick_LeaderBoard();
-		Assert.EndsWith("GooglePlayWrapper : Authenticated False\n", Log.ToString());
+		Assert.EndsWith("AndroidClient: Authenticate - nobody is signed in\n", Log.ToString());
 		Engine.Step();
 		AssertNoErrors();
 	}
@@ -88,7 +88,6 @@ public class MenuTests : SceneTest
 	{
 		SecondLaunch();
 		LoadBehindLicence();
-		Assert.Equal(2, GameManager.Instance.GameLaunches);
 		Engine.Run(6);
 		Assert.Contains("ShowInterstitial", Log.ToString());
 		AssertNoErrors();

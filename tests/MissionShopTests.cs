@@ -8,13 +8,6 @@ public class MissionShopTests : SceneTest
 {
 	static MainUI_Controller Menu { get { return MainUI_Controller.Instance; } }
 
-	/// <summary>Plays from the menu as a later launch does (the tutorial was shown before).</summary>
-	void Play()
-	{
-		Menu.OnClick_PlayButton();
-		Engine.Step();
-	}
-
 	static void Coins(int count)
 	{
 		for (int i = 0; i < count; i++)
@@ -27,17 +20,10 @@ public class MissionShopTests : SceneTest
 		return set.GetChild(child).GetComponent<dfLabel>().Text;
 	}
 
-	void LaterLaunch()
-	{
-		PlayerPrefs.SetInt("KEY_TUTORIALS_SHOWN", 1);
-		LoadBehindLicence();
-	}
-
 	[Fact]
 	public void RunCountersCompleteMissionsAndTheScreensShowThem()
 	{
-		LaterLaunch();
-		Play();
+		StartRun();
 		Transform daily = GameManager.Instance.Container_InGame.transform.FindChild("LBL_DailyCoinCounter");
 		Assert.True(daily.gameObject.activeSelf);
 		Assert.Equal("Daily : 0/500", daily.GetComponent<dfLabel>().Text);
@@ -74,13 +60,13 @@ public class MissionShopTests : SceneTest
 	[Fact]
 	public void OnlyActiveMissionsCompleteAndCountsArePerRun()
 	{
-		LaterLaunch();
-		Play();
+		StartRun();
 		Coins(30);
 		Engine.Run(1);
 		GameManager.Instance.PauseGame();
 		GameManager.Instance.GoHome();
-		Play();
+		Menu.OnClick_PlayButton();
+		Engine.Step();
 		Coins(20);
 		Assert.Equal(0, PlayerPrefs.GetInt("KEY_MISSION_DONE_0"));
 
@@ -94,8 +80,7 @@ public class MissionShopTests : SceneTest
 	[Fact]
 	public void DailyMissionCompletesOnceAndStaysOffForTheSavedDay()
 	{
-		LaterLaunch();
-		Play();
+		StartRun();
 		Transform daily = GameManager.Instance.Container_InGame.transform.FindChild("LBL_DailyCoinCounter");
 		Coins(500);
 		Assert.Contains("Mgr_DailyMissions : Daily Mission Completed", Log.ToString());
@@ -109,7 +94,8 @@ public class MissionShopTests : SceneTest
 		Menu.OnClick_MissionButton();
 		Assert.Equal("Completed, next mission in 00:00", Text(MissionUI_Controller.Instance.DailyMissionSetParent, 1));
 		MissionUI_Controller.Instance.OnClick_BackButton();
-		Play();
+		Menu.OnClick_PlayButton();
+		Engine.Step();
 		Assert.False(Mgr_DailyMissions.Instance.isDailyMissionOn());
 		Assert.False(daily.gameObject.activeSelf);
 		AssertNoErrors();

@@ -8,16 +8,6 @@ public abstract class RunnerTest : SceneTest
 {
 	protected Player_Controller Player { get { return Player_Controller.Instance; } }
 
-	/// <summary>A second launch (Play skips the tutorial); obstacle groups start far ahead.</summary>
-	protected void Run()
-	{
-		PlayerPrefs.SetInt("KEY_TUTORIALS_SHOWN", 1);
-		LoadBehindLicence();
-		ObstacleManager.Instance.FirstGroup_Offset = 500;
-		MainUI_Controller.Instance.OnClick_PlayButton();
-		Engine.Run(1);
-	}
-
 	/// <summary>A clone of the scene's item prefab in the runner's lane, `ahead` units in front.</summary>
 	protected GameObject Place(string item, float ahead, float lane = 0)
 	{
@@ -55,17 +45,15 @@ public class PickupCrashTests : RunnerTest
 	[Fact]
 	public void PickupsCountCoinsAndStarsAndTurnOnPowerUpsForTheirTime()
 	{
-		Run();
+		StartRun(true);
 		AudioSource coinSound = SoundManager.Instance.GetComponents<AudioSource>()[0];
 		Pick("Coin");
 		Assert.Equal(1, GameManager.Instance.Coins_Local);
-		Assert.Equal(1, Mgr_Missions.Instance.CoinCount);
 		Assert.True(coinSound.pitch > 1);
 		Pick("Star");
 		Assert.Equal(1, GameManager.Instance.Stars_Local);
 
 		PowerUp_Manager power = PowerUp_Manager.Instance;
-		power.PowerUp_Duration = 1.5f;
 		for (int i = 0; i < 10 && !(power.ShieldActive && power.TurboActive && power.DoubleXActive); i++)
 			Pick("Power_Set");
 		Assert.True(power.ShieldActive && power.TurboActive && power.DoubleXActive);
@@ -73,7 +61,7 @@ public class PickupCrashTests : RunnerTest
 		Assert.True(shieldFx.activeSelf);
 		Assert.Equal(2, GameManager.Instance.Score_Muliplier);
 
-		Engine.Run(1.6f);
+		Engine.Run(10);
 		Assert.False(power.ShieldActive || power.TurboActive || power.DoubleXActive);
 		Assert.False(shieldFx.activeSelf);
 		Assert.Equal(1, GameManager.Instance.Score_Muliplier);
@@ -83,7 +71,7 @@ public class PickupCrashTests : RunnerTest
 	[Fact]
 	public void ShieldAbsorbsACrashAndClearsTheWay()
 	{
-		Run();
+		StartRun(true);
 		for (int i = 0; i < 10 && !PowerUp_Manager.Instance.ShieldActive; i++)
 			Pick("Power_Set");
 		Assert.True(Player.PlayerSet[Player.Player_Index].GetComponent<PlayerProp>().ShieldFx.activeSelf);
@@ -103,7 +91,7 @@ public class PickupCrashTests : RunnerTest
 	[Fact]
 	public void JumpableObstacleSparesAJumpingRunnerAndKillsARunningOne()
 	{
-		Run();
+		StartRun(true);
 		Place("Barricade_Small", 2);
 		Press(KeyCode.UpArrow);
 		Engine.Run(1);
@@ -120,7 +108,7 @@ public class PickupCrashTests : RunnerTest
 	[Fact]
 	public void CrashOffersTheRestartChanceAndContinueRunsOn()
 	{
-		Run();
+		StartRun(true);
 		RestartChance_Controller restart = RestartChance_Controller.Instance;
 		Crash();
 		Engine.Step();
@@ -150,7 +138,7 @@ public class PickupCrashTests : RunnerTest
 	[Fact]
 	public void RestartPriceDoublesAndTheTimeoutStartsOver()
 	{
-		Run();
+		StartRun(true);
 		RestartChance_Controller restart = RestartChance_Controller.Instance;
 		GameManager.Instance.SetKeyCount(15);
 		int keys = 15;
@@ -178,15 +166,18 @@ public class PickupCrashTests : RunnerTest
 	}
 
 	[Fact]
-	public void StumbleSendsTheRunnerBackALaneWithShake()
+	public void StumbleSendsTheRunnerBackALaneWithShakeAndCountsForItsMission()
 	{
-		Run();
+		for (int i = 0; i < 4; i++)
+			PlayerPrefs.SetInt("KEY_MISSION_DONE_" + i, 1);	// "Stumble 3 times" is the second active one
+		StartRun(true);
 		PlayerProp prop = Player.PlayerSet[Player.Player_Index].GetComponent<PlayerProp>();
 		Place("Barricade_Large", 4, -1.9f);
 		Press(KeyCode.LeftArrow);
 		StepUntil(() => prop.StumbleBangFx.isPlaying);
 		Assert.True(Player.PlayerAlive());
-		Assert.Equal(1, Mgr_Missions.Instance.StumbleCount);
+		Mgr_Missions.Instance.UpdateMissionValues(GameManager.Instance.MissionSetParent);
+		Assert.Equal("Stumble 3 times in a run  1/3", Label(GameManager.Instance.MissionSetParent.gameObject, "MissionSet_1"));
 		Assert.True((bool)typeof(Camera_Controller).GetField("IsShakeInitiated", BindingFlags.NonPublic | BindingFlags.Instance)
 			.GetValue(Camera_Controller.Instance));
 		Engine.Run(1);

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>Jobs 6 and 7: the run, and steering it by keys and swipes.</summary>
-public class RunTests : SceneTest
+public class RunTests : RunnerTest
 {
 	static Player_Controller Runner { get { return Player_Controller.Instance; } }
 	static Vector3 At { get { return Runner.transform.position; } }
@@ -43,7 +43,7 @@ public class RunTests : SceneTest
 	[Fact]
 	public void SpeedStepsUpEveryFiftySecondsAndStopsAtMaxSpeed()
 	{
-		RunOnEmptyStreet();
+		StartRun(true);
 		Assert.Equal(22, Runner.MoveSpeed);
 		Engine.Run(47, 0.25f);
 		Assert.Equal(22, Runner.MoveSpeed);
@@ -62,7 +62,7 @@ public class RunTests : SceneTest
 	[Fact]
 	public void KeysChangeLanesAndStopAtTheOuterLanes()
 	{
-		RunOnEmptyStreet();
+		StartRun(true);
 		Assert.Equal(0.1f, At.x, 1);
 		Lane(KeyCode.A, -1.8f);
 		Lane(KeyCode.LeftArrow, -3.7f);
@@ -80,7 +80,7 @@ public class RunTests : SceneTest
 	[Fact]
 	public void JumpTurboJumpBufferedJumpQuickGroundAndRoll()
 	{
-		RunOnEmptyStreet();
+		StartRun(true);
 		Press(KeyCode.W);
 		Assert.True(Runner.isJump);
 		Assert.InRange(Land(), 1.5f, 1.8f);		// about 8.35^2 / (2 * 20)
@@ -88,7 +88,7 @@ public class RunTests : SceneTest
 		Assert.True(Runner.CharController.isGrounded);
 
 		while (!PowerUp_Manager.Instance.TurboActive)
-			PowerUp_Manager.Instance.ActivatePowerUp();	// a picked power-up of a random kind
+			Pick("Power_Set");	// a power-up of a random kind
 		Press(KeyCode.UpArrow);
 		Assert.InRange(Land(), 2.2f, 2.6f);		// about 10^2 / (2 * 20)
 		PowerUp_Manager.Instance.Reset_SO();
@@ -129,7 +129,7 @@ public class RunTests : SceneTest
 	[Fact]
 	public void SwipesSteerThroughEasyTouch()
 	{
-		RunOnEmptyStreet();
+		StartRun(true);
 		Swipe(120, 10);
 		Engine.Run(1);
 		Assert.Equal(2.1f, At.x, 1);
@@ -149,7 +149,9 @@ public class RunTests : SceneTest
 	[Fact]
 	public void BarSlidesFromEntryToExitAndBarrierJumpsAreCounted()
 	{
-		RunOnEmptyStreet();
+		for (int i = 0; i < 4; i++)
+			PlayerPrefs.SetInt("KEY_MISSION_DONE_" + i, 1);	// "Jump over 5 barriers" is the first active one
+		StartRun(true);
 		Place(ObjectNode.Type.Stunt_Bar, At.z + 10);	// entry reached after ~0.44 s, exit left after ~1.02 s
 		Engine.Run(0.7f);
 		Assert.True(Runner.isBarSlide);
@@ -162,17 +164,10 @@ public class RunTests : SceneTest
 		Press(KeyCode.W);
 		Land();
 		Engine.Run(1);
-		Assert.Equal(1, Mgr_Missions.Instance.BarrierJumpCount);
+		Mgr_Missions.Instance.UpdateMissionValues(GameManager.Instance.MissionSetParent);
+		Assert.Equal("Jump over 5 barriers in a run  1/5", Label(GameManager.Instance.MissionSetParent.gameObject, "MissionSet_0"));
 		Assert.True(Runner.PlayerAlive());
 		AssertNoErrors();
-	}
-
-	/// <summary>Starts a run and takes the obstacle groups off the street.</summary>
-	void RunOnEmptyStreet()
-	{
-		StartRun();
-		ObstacleManager.Instance.Reset_SO();
-		ObstacleManager.Instance.enabled = false;
 	}
 
 	/// <summary>Lays one item in the runner's lane through a node of its own.</summary>

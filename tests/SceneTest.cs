@@ -58,11 +58,15 @@ public abstract class SceneTest : IDisposable
 		MainUI_Controller.Instance.ShowHide_MainUI(true);
 	}
 
-	/// <summary>Starts a run from the main menu's Play button, on a launch that has shown the tutorial.</summary>
-	protected void StartRun()
+	/// <summary>
+	/// Starts a run from the main menu's Play button, on a launch that has shown the tutorial; on an
+	/// empty street no obstacle group is laid.
+	/// </summary>
+	protected void StartRun(bool emptyStreet = false)
 	{
 		PlayerPrefs.SetInt("KEY_TUTORIALS_SHOWN", 1);
 		LoadBehindLicence();
+		ObstacleManager.Instance.enabled = !emptyStreet;
 		MainUI_Controller.Instance.OnClick_PlayButton();
 		Engine.Run(1);
 	}

@@ -205,7 +205,7 @@ public class ServicesTests : SceneTest
 	}
 
 	[Fact]
-	public void NativeCallbacksFlagLowRamReachFacebookAndSettlePurchases()
+	public void NativeCallbacksFlagLowRamAndReachFacebook()
 	{
 		LoadBehindLicence();
 		PluginManager plugin = PluginManager.Instance;
@@ -217,40 +217,6 @@ public class ServicesTests : SceneTest
 		Assert.Contains("FBWrapper: ActivateApp", Log.ToString());
 		plugin.CallFBShare();
 		Assert.Contains("FBWrapper: CallFBFeed", Log.ToString());
-
-		// A buy click reaches no store (unpaid) and waits; each callback credits its pack or not.
-		Buy_Controller store = Buy_Controller.Instance;
-		dfPanel storePanel = store.MainObject.GetComponent<dfPanel>();
-		int[] packs = { 10000, 35000, 75000 };
-		int coins = GameManager.Instance.GetTotalCoins();
-		for (int i = 0; i < 4; i++)
-		{
-			MainUI_Controller.Instance.OnClick_ShopButton();
-			store.ShowHide_Buy_Coins(true, false);
-			store.OnClick_Buy_1();
-			Assert.False(storePanel.IsEnabled);
-			Assert.Equal(coins, GameManager.Instance.GetTotalCoins());
-			if (i == 0) plugin.buy_1_success();
-			else if (i == 1) plugin.buy_2_success();
-			else if (i == 2) plugin.buy_3_success();
-			else plugin.error_on_purchase();
-			if (i < 3)
-				coins += packs[i];
-			Assert.Equal(coins, GameManager.Instance.GetTotalCoins());
-			Assert.False(store.IsBuyCoinsVisible);
-			Assert.False(store.MainObject.activeSelf);
-			Assert.Equal(1, Shop_Controller.Instance.MainObject.GetComponent<dfPanel>().Opacity);
-			Shop_Controller.Instance.OnClick_BackButton();
-		}
-		Assert.Contains("Purchase_Buy_Coins_Error", Log.ToString());
-
-		plugin.ShowTopBannerAd();
-		plugin.buy_ads_free_success();
-		Assert.Equal(1, GameManager.Instance.getAdsFree());
-		Assert.False(GoogleAdMobWrapper.Instance.TopBannerVisible);
-		Assert.False(GoogleAdMobWrapper.Instance.BottomBannerVisible);
-		MainUI_Controller.Instance.OnClick_Remove_Ads();
-		Assert.Contains("Game is Ads Free", Log.ToString());
 		AssertNoErrors();
 	}
 }

@@ -53,20 +53,10 @@ public class PatternToolTests : SceneTest
 }
 
 /// <summary>A fresh empty scene per test, the game's log captured, for components a scene places alone.</summary>
-public abstract class ComponentTest : IDisposable
+public abstract class ComponentTest : SceneTest
 {
-	readonly TextWriter console = Console.Out;
-	protected readonly StringWriter Log = new StringWriter();
-
 	protected ComponentTest()
 	{
-		Console.SetOut(Log);
-		Engine.Reset();
-	}
-
-	public void Dispose()
-	{
-		Console.SetOut(console);
 		Engine.Reset();
 	}
 
@@ -75,11 +65,6 @@ public abstract class ComponentTest : IDisposable
 		GameObject go = new GameObject(name);
 		go.transform.position = position;
 		return go.AddComponent<T>();
-	}
-
-	protected void AssertNoErrors()
-	{
-		Assert.DoesNotContain("Exception", Log.ToString());
 	}
 }
 

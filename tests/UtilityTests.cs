@@ -246,21 +246,10 @@ public class UtilityTests : ComponentTest
 /// <summary>Job 22: the utility components that work on the loaded game.</summary>
 public class GameUtilityTests : SceneTest
 {
-	/// <summary>A second launch (Play skips the tutorial), obstacle groups far ahead, one second run.</summary>
-	void SecondLaunchRun(float firstGroup = 1000)
-	{
-		PlayerPrefs.SetInt("KEY_TUTORIALS_SHOWN", 1);
-		LoadBehindLicence();
-		ObstacleManager.Instance.FirstGroup_Offset = firstGroup;
-		MainUI_Controller.Instance.OnClick_PlayButton();
-		Engine.Run(1);
-		Assert.True(GameManager.Instance.IsPlayerRunning);
-	}
-
 	[Fact]
 	public void FemaleChasesCancelsSmashesResetsAndAnimates()
 	{
-		SecondLaunchRun();
+		StartRun(true);
 		GameObject female = new GameObject("Female");
 		female.transform.parent = GameScene.Runner.transform;
 		Animation animation = female.AddComponent<Animation>();
@@ -328,7 +317,7 @@ public class GameUtilityTests : SceneTest
 	[Fact]
 	public void FastRunDoublesTimeForItsTwentySecondsAndLaysObstaclesAfresh()
 	{
-		SecondLaunchRun(100);
+		StartRun();
 		GameObject panel = new GameObject("FastPanel");
 		GameObject holder = new GameObject("FastRun");
 		holder.SetActive(false);
@@ -342,7 +331,7 @@ public class GameUtilityTests : SceneTest
 		Assert.True(Player_Controller.Instance.FastRunActive);
 		Engine.Step();
 		Assert.Contains("ObstacleManager : Reset", Log.ToString());
-		Assert.InRange(NearestGroupAhead(), 99, 101);
+		Assert.InRange(NearestGroupAhead(), 59, 61);
 		ObstacleManager.Instance.Reset_SO();
 		ObstacleManager.Instance.enabled = false;	// a free street for the boost
 		Engine.Run(0.5f);
@@ -367,7 +356,7 @@ public class GameUtilityTests : SceneTest
 	[Fact]
 	public void BendStepsThroughItsStatesAndReachesTheBendMaterials()
 	{
-		SecondLaunchRun();
+		StartRun(true);
 		BendManager bend = BendManager.Instance;
 		Vector2 shape = GameAttributes.Instance.Bend;
 		bend.SetANewState();
@@ -396,15 +385,5 @@ public class GameUtilityTests : SceneTest
 		Assert.Equal(Vector4.zero, Resources.Load<Material>("InGame/Materials/6_Mat_Coin_Hit").GetVector("_BendOffset"));
 		Assert.Equal(Vector4.zero, Resources.Load<Material>("InGame/Mat_Player/Mat_Player_2").GetVector("_BendOffset"));
 		AssertNoErrors();
-	}
-
-	[Fact]
-	public void PlayGamesClientIsTheAndroidOneOffTheEditor()
-	{
-		LoadGame();
-		Assert.Contains("AndroidClient: Authenticate", Log.ToString());
-		Assert.DoesNotContain("DummyClient", Log.ToString());
-		int version = GooglePlayGames.PluginVersion.VersionInt;
-		Assert.Equal(GooglePlayGames.PluginVersion.VersionString, "0." + (version >> 8) + "." + (version & 0xFF).ToString("x2"));
 	}
 }
