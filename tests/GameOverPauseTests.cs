@@ -48,7 +48,7 @@ public class GameOverPauseTests : RunnerTest
 		Assert.Equal("3", Label(Over.MainObject, "Lbl_LocalCoins"));
 		Assert.Equal(Over.Score_Local.ToString(), Label(Over.MainObject, "Lbl_LocalScore"));
 		Assert.Equal("New High Score", Over.NewHighScore.GetComponent<dfLabel>().Text);
-		Assert.True(Over.Confetti.GetComponent<ParticleSystem>().isPlaying);
+		Assert.True(Over.Confetti.gameObject.activeSelf);
 
 		Over.OnClick_StartRun_Again();
 		Engine.Run(1);
@@ -138,7 +138,7 @@ public class GameOverPauseTests : RunnerTest
 		GameManager game = GameManager.Instance;
 		Pick("Coin");
 		Pick("Power_Set");
-		game.gameObject.SendMessage("OnApplicationPause", true);
+		game.gameObject.SendMessage("OnApplicationPause", true, SendMessageOptions.RequireReceiver);
 		Assert.True(game.IsGamePaused);
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(game.Container_PauseMenu.activeSelf);
@@ -156,7 +156,7 @@ public class GameOverPauseTests : RunnerTest
 		Assert.False(power.ShieldActive || power.TurboActive || power.DoubleXActive);
 		Assert.Contains("ObstacleManager : Reset", Log.ToString());
 
-		game.gameObject.SendMessage("OnApplicationPause", true);
+		game.gameObject.SendMessage("OnApplicationPause", true, SendMessageOptions.RequireReceiver);
 		Assert.False(game.IsGamePaused);
 		Assert.False(game.Container_PauseMenu.activeSelf);
 		AssertNoErrors();

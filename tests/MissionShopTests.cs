@@ -161,7 +161,7 @@ public class MissionShopTests : SceneTest
 	{
 		LoadBehindLicence();
 		Menu.OnClick_ShopButton();
-		PowerUpLevel_Controller level = Shop_Controller.Instance.MainObject.GetComponentInChildren<PowerUpLevel_Controller>();
+		PowerUpLevel_Controller level = Shop_Controller.Instance.MainObject.GetComponentsInChildren<PowerUpLevel_Controller>()[0];
 		for (int n = 0; n <= 6; n++)
 		{
 			level.SetPowerUpLevel(n);

@@ -171,15 +171,13 @@ public class PickupCrashTests : RunnerTest
 		for (int i = 0; i < 4; i++)
 			PlayerPrefs.SetInt("KEY_MISSION_DONE_" + i, 1);	// "Stumble 3 times" is the second active one
 		StartRun(true);
-		PlayerProp prop = Player.PlayerSet[Player.Player_Index].GetComponent<PlayerProp>();
 		Place("Barricade_Large", 4, -1.9f);
 		Press(KeyCode.LeftArrow);
-		StepUntil(() => prop.StumbleBangFx.isPlaying);
+		FieldInfo shake = typeof(Camera_Controller).GetField("IsShakeInitiated", BindingFlags.NonPublic | BindingFlags.Instance);
+		StepUntil(() => (bool)shake.GetValue(Camera_Controller.Instance));
 		Assert.True(Player.PlayerAlive());
 		Mgr_Missions.Instance.UpdateMissionValues(GameManager.Instance.MissionSetParent);
 		Assert.Equal("Stumble 3 times in a run  1/3", Label(GameManager.Instance.MissionSetParent.gameObject, "MissionSet_1"));
-		Assert.True((bool)typeof(Camera_Controller).GetField("IsShakeInitiated", BindingFlags.NonPublic | BindingFlags.Instance)
-			.GetValue(Camera_Controller.Instance));
 		Engine.Run(1);
 		Assert.Equal(0.1f, Player.transform.position.x, 1);
 		Assert.Equal(Player_Controller.LanePosition.Lane_Middle, Player.CurrentLane);

@@ -195,7 +195,7 @@ public class RunTests : RunnerTest
 		for (int i = 0; i < 90 && (i == 0 || !Runner.CharController.isGrounded); i++)
 		{
 			Engine.Step();
-			top = Mathf.Max(top, At.y);
+			top = System.Math.Max(top, At.y);
 		}
 		return top;
 	}

@@ -17,7 +17,7 @@ public class StreetTests : SceneTest
 		for (int second = 0; second < 20; second++)
 		{
 			Engine.Run(1);
-			Ctrl_Track[] pieces = Object.FindObjectsOfType<Ctrl_Track>().OrderBy(p => p.transform.position.z).ToArray();
+			Ctrl_Track[] pieces = Object.FindObjectsOfType(typeof(Ctrl_Track)).Cast<Ctrl_Track>().OrderBy(p => p.transform.position.z).ToArray();
 			Assert.Equal(5, pieces.Length);
 			Assert.True(pieces[0].transform.position.z >= RunnerZ - 51, "a piece 50 behind is recycled");
 			Assert.True(pieces[4].GetTrackEndPosition().z > RunnerZ + 90, "the track reaches ahead");
@@ -47,13 +47,13 @@ public class StreetTests : SceneTest
 	{
 		RunOnFootpath();
 		// The first group starts 60 ahead of the spawn point (z -28.5), the next ones end to end.
-		Assert.Equal(-28.5f + 60, Object.FindObjectsOfType<ObstaclePrefab_Controller>().Min(g => g.transform.position.z), 0);
+		Assert.Equal(-28.5f + 60, Object.FindObjectsOfType(typeof(ObstaclePrefab_Controller)).Cast<ObstaclePrefab_Controller>().Min(g => g.transform.position.z), 0);
 		HashSet<ObstaclePrefab_Controller> seen = new HashSet<ObstaclePrefab_Controller>();
 		HashSet<float> signs = new HashSet<float>();
 		for (int second = 0; second < 40; second++)
 		{
 			Engine.Run(1);
-			ObstaclePrefab_Controller[] groups = Object.FindObjectsOfType<ObstaclePrefab_Controller>()
+			ObstaclePrefab_Controller[] groups = Object.FindObjectsOfType(typeof(ObstaclePrefab_Controller)).Cast<ObstaclePrefab_Controller>()
 				.OrderBy(g => g.transform.position.z).ToArray();
 			Assert.True(groups[groups.Length - 1].GetObstacleEndPosition().z >= RunnerZ + 150);
 			Assert.True(groups[0].GetObstacleEndPosition().z >= RunnerZ - 81, "a group 80 behind is destroyed");
@@ -74,7 +74,7 @@ public class StreetTests : SceneTest
 				}
 			}
 			// Items are released once passed: never long after their node's 20 behind.
-			Assert.DoesNotContain(Object.FindObjectsOfType<Collider>(), c => c.transform.parent == null
+			Assert.DoesNotContain(Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>(), c => c.transform.parent == null
 				&& c.gameObject.tag != "Player" && c.transform.position.z < RunnerZ - 20 - 2 * 22 - 5);
 		}
 		Assert.True(seen.Count > 10);
@@ -91,7 +91,7 @@ public class StreetTests : SceneTest
 		for (int i = 0; i < 900 && loco == null; i++)
 		{
 			Engine.Step();
-			loco = Object.FindObjectsOfType<DynamicLocomotive_Controller>()
+			loco = Object.FindObjectsOfType(typeof(DynamicLocomotive_Controller)).Cast<DynamicLocomotive_Controller>()
 				.FirstOrDefault(d => d.PrefabNode.GetPrefabObject() != null && !d.LocomotiveActivated);
 		}
 		Engine.Step();	// the controller takes the vehicle over on its next frame
@@ -134,7 +134,7 @@ public class StreetTests : SceneTest
 		Assert.True(first.activeSelf);
 
 		// A picked-up item is hidden while its node still holds it: it is not handed on until let go.
-		ObjectNode holder = Object.FindObjectsOfType<ObjectNode>().First(n => n.GetPrefabObject() != null);
+		ObjectNode holder = Object.FindObjectsOfType(typeof(ObjectNode)).Cast<ObjectNode>().First(n => n.GetPrefabObject() != null);
 		GameObject held = holder.GetPrefabObject();
 		held.SetActive(false);
 		objectNode.ObjType = holder.ObjType;

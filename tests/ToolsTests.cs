@@ -134,7 +134,7 @@ public class TriggerShapeTests : ComponentTest
 			rect.ColliderColor = SC_ColorList.Magenta;
 		});
 		// The sphere's position is taken from its object only when the gizmo is drawn.
-		sphere.SendMessage("OnDrawGizmos");
+		sphere.gameObject.SendMessage("OnDrawGizmos", SendMessageOptions.RequireReceiver);
 		Assert.Equal(new Vector3(5, 0, 0), sphere.Collider_Pos);
 		Assert.Equal(Color.red, Gizmos.color);
 		foreach (Vector3 p in new[] { new Vector3(5, 0, 2.01f), new Vector3(5, 0, 2), new Vector3(5, 2, 0),
@@ -146,7 +146,7 @@ public class TriggerShapeTests : ComponentTest
 		Assert.Equal(2, count.Entered);
 		Assert.Contains("Target not available for GameObject 'Area'", Log.ToString());
 
-		rect.SendMessage("OnDrawGizmos");
+		rect.gameObject.SendMessage("OnDrawGizmos", SendMessageOptions.RequireReceiver);
 		Assert.Equal(Color.magenta, Gizmos.color);
 		Assert.Equal(new[] { 18f, 22f, -1f, 1f }, new[] { rect.RecLength_Min, rect.RecLength_Max, rect.RecWidth_Min, rect.RecWidth_Max });
 		AssertNoErrors();

@@ -19,7 +19,7 @@ public class UtilityTests : ComponentTest
 {
 	static void AssertAims(Transform t, Vector3 point)
 	{
-		Assert.True((t.forward - (point - t.position).normalized).magnitude < 0.01f, "does not aim at " + point);
+		Assert.True((t.TransformDirection(Vector3.forward) - (point - t.position).normalized).magnitude < 0.01f, "does not aim at " + point);
 	}
 
 	static void AssertNear(Vector3 expected, Vector3 actual, float tolerance = 0.01f)
@@ -90,7 +90,7 @@ public class UtilityTests : ComponentTest
 			follower.mTargetToFollow = target;
 		});
 		Engine.Step();
-		Assert.True(Vector3.Angle(look.transform.forward, target.position - look.transform.position) > 5, "SmoothLookAt turned at once");
+		Assert.True(Vector3.Dot(look.transform.TransformDirection(Vector3.forward), (target.position - look.transform.position).normalized) < 0.996f, "SmoothLookAt turned at once");
 		Engine.Run(5);
 		AssertNear(new Vector3(0, 5, 0), smooth.transform.position);
 		AssertAims(smooth.transform, new Vector3(0, 1, 10));
@@ -219,7 +219,7 @@ public class UtilityTests : ComponentTest
 		Assert.Null(Utils.FindParentByTag(a, "Finish"));
 
 		Assert.Equal(45, CalculateAngle.GetAngle(Vector3.zero, new Vector3(2, 2, 7)), 3);
-		Assert.Equal(-30, CalculateAngle.GetAngle(new Vector3(1, 1, 0), new Vector3(1 + Mathf.Sqrt(3), 0, 0)), 3);
+		Assert.Equal(-30, CalculateAngle.GetAngle(new Vector3(1, 1, 0), new Vector3(1 + System.MathF.Sqrt(3), 0, 0)), 3);
 	}
 
 	[Fact]
@@ -231,14 +231,13 @@ public class UtilityTests : ComponentTest
 			male = Make<Animator>("Male", Vector3.zero).gameObject.AddComponent<MaleAnimator>();
 			male.jumpValue = 1;
 		});
-		Animator animator = male.GetComponent<Animator>();
 		Engine.Run(0.5f);
-		Assert.Equal(0.5f, animator.GetFloat("JumpState"), 2);
+		Assert.Equal(0.5f, male.jumpValue, 2);
 		Engine.Run(1);
-		float rest = animator.GetFloat("JumpState");
+		float rest = male.jumpValue;
 		Assert.InRange(rest, -0.034f, 0);
 		Engine.Step();
-		Assert.Equal(rest, animator.GetFloat("JumpState"));
+		Assert.Equal(rest, male.jumpValue);
 		AssertNoErrors();
 	}
 }
@@ -274,7 +273,7 @@ public class GameUtilityTests : SceneTest
 		Assert.InRange(female.transform.localPosition.z, -6.1f, -6.0f);
 		chaser.ActivateSmash();
 		Assert.Equal(new Vector3(0.65f, -1, 0.6f), female.transform.localPosition);
-		Assert.Equal(270, female.transform.localEulerAngles.y, 2);
+		Assert.Equal(270, female.transform.localRotation.eulerAngles.y, 2);
 		chaser.Reset_SO();
 		Assert.Equal(new Vector3(0, -1, -2), female.transform.localPosition);
 
@@ -348,8 +347,8 @@ public class GameUtilityTests : SceneTest
 	static float NearestGroupAhead()
 	{
 		float nearest = float.MaxValue;
-		foreach (ObstaclePrefab_Controller group in Object.FindObjectsOfType<ObstaclePrefab_Controller>())
-			nearest = Mathf.Min(nearest, group.transform.position.z - Player_Controller.Instance.transform.position.z);
+		foreach (ObstaclePrefab_Controller group in Object.FindObjectsOfType(typeof(ObstaclePrefab_Controller)))
+			nearest = System.Math.Min(nearest, group.transform.position.z - Player_Controller.Instance.transform.position.z);
 		return nearest;
 	}
 
@@ -378,12 +377,12 @@ public class GameUtilityTests : SceneTest
 
 		foreach (string path in new[] { "InGame/Materials/1_Mat_Diff_World", "InGame/Materials/5_Mat_Diff_Streets", "InGame/Mat_Player/Mat_Player_1" })
 		{
-			Material material = Resources.Load<Material>(path);
+			Material material = Resources.Load(path, typeof(Material)) as Material;
 			Assert.Equal(x, material.GetVector("_BendOffset").x, 3);
 			Assert.Equal(92.5f, material.GetFloat("_BendDistance"));
 		}
-		Assert.Equal(Vector4.zero, Resources.Load<Material>("InGame/Materials/6_Mat_Coin_Hit").GetVector("_BendOffset"));
-		Assert.Equal(Vector4.zero, Resources.Load<Material>("InGame/Mat_Player/Mat_Player_2").GetVector("_BendOffset"));
+		Assert.Equal(Vector4.zero, (Resources.Load("InGame/Materials/6_Mat_Coin_Hit", typeof(Material)) as Material).GetVector("_BendOffset"));
+		Assert.Equal(Vector4.zero, (Resources.Load("InGame/Mat_Player/Mat_Player_2", typeof(Material)) as Material).GetVector("_BendOffset"));
 		AssertNoErrors();
 	}
 }

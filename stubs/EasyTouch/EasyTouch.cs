@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class EasyTouch : MonoBehaviour
 {
-	public enum GestureType { None, Tap, Swipe }
+	public enum GestureType { None, Swipe }
 	public enum SwipeType { None, Left, Right, Up, Down }
 
 	public delegate void SwipeStartHandler(Gesture gesture);
@@ -16,7 +16,7 @@ public class EasyTouch : MonoBehaviour
 	public static event SwipeEndHandler On_SwipeEnd;
 
 	// Distance in pixels a finger must move from where it touched down before it counts as a swipe.
-	public float swipeThreshold = 10f;
+	const float swipeThreshold = 10f;
 
 	private class Finger
 	{

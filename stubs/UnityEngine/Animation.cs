@@ -1,19 +1,14 @@
 // Stand-in for Unity's legacy Animation: named clip states that play, advance with Time.deltaTime * speed each
-// frame, loop (WrapMode.Loop/PingPong wrap the time), hold (ClampForever) or, otherwise, stop and rewind at
-// the end. Play starts a stopped clip from 0, keeps a playing one running and stops the others in its layer;
-// CrossFade plays the same way (no blending); Stop stops and rewinds. With playAutomatically the default clip
-// starts on the first frame unless something was played before.
-using System.Collections;
+// frame, loop (WrapMode.Loop wraps the time) or, otherwise, stop and rewind at the end. Play starts a stopped
+// clip from 0, keeps a playing one running and stops the others; CrossFade plays the same way (no blending);
+// Stop stops and rewinds.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Animation : Behaviour, IEnumerable
+    public class Animation : Behaviour
     {
-        public AnimationClip clip;
-        public bool playAutomatically = true;
         List<AnimationState> states = new List<AnimationState>();
-        bool autoChecked;
 
         public AnimationState this[string name]
         {
@@ -38,20 +33,12 @@ namespace UnityEngine
             return s != null && s.enabled;
         }
 
-        public bool Play()
-        {
-            if (clip == null) return false;
-            if (this[clip.name] == null) AddClip(clip, clip.name);
-            return Play(clip.name);
-        }
-
         public bool Play(string animation)
         {
-            autoChecked = true;
             AnimationState target = this[animation];
             if (target == null) return false;
             foreach (AnimationState s in states)
-                if (s != target && s.layer == target.layer) Rewind(s);
+                if (s != target) Rewind(s);
             if (!target.enabled)
             {
                 target.time = 0f;
@@ -70,29 +57,17 @@ namespace UnityEngine
             s.time = 0f;
         }
 
-        public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
-
         protected internal override void OnEngineFrame()
         {
-            if (!autoChecked)
-            {
-                autoChecked = true;
-                if (playAutomatically && clip != null) Play();
-            }
             float dt = Time.deltaTime;
             foreach (AnimationState s in states.ToArray())
             {
                 if (!s.enabled) continue;
                 s.time += dt * s.speed;
                 float length = s.length;
-                WrapMode wrap = s.wrapMode;
-                if (wrap == WrapMode.Loop || wrap == WrapMode.PingPong)
+                if (s.wrapMode == WrapMode.Loop)
                 {
                     if (length > 0f) s.time = Mathf.Repeat(s.time, length);
-                }
-                else if (wrap == WrapMode.ClampForever)
-                {
-                    s.time = Mathf.Clamp(s.time, 0f, length);
                 }
                 else if (s.time >= length || s.time < 0f)
                 {
@@ -108,11 +83,9 @@ namespace UnityEngine
             {
                 AnimationState copy = new AnimationState(s.clip, s.name);
                 copy.wrapMode = s.wrapMode;
-                copy.layer = s.layer;
                 fresh.Add(copy);
             }
             states = fresh;
-            autoChecked = false;
         }
     }
 }

@@ -5,10 +5,7 @@ namespace UnityEngine
     {
         Default = 0,
         Once = 1,
-        Clamp = 1,
-        Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
+        Loop = 2
     }
 
     public class AnimationClip : Object

@@ -7,7 +7,6 @@ namespace UnityEngine
         public AnimationClip clip;
         public float time;
         public float speed = 1f;
-        public int layer;
         public WrapMode wrapMode;
         // True while the state plays.
         public bool enabled;

@@ -1,5 +1,4 @@
-// Stand-in for Unity's AudioSource: playback state only (there is no sound device). isPlaying is true from Play
-// until Stop; a one-shot does not change it.
+// Stand-in for Unity's AudioSource: its settings only; Play, Stop and PlayOneShot do nothing (there is no sound device).
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -8,12 +7,9 @@ namespace UnityEngine
         public float pitch = 1f;
         public bool loop;
         public AudioClip clip;
-        bool playing;
 
-        public bool isPlaying { get { return playing; } }
-
-        public void Play() { playing = true; }
-        public void Stop() { playing = false; }
+        public void Play() { }
+        public void Stop() { }
         public void PlayOneShot(AudioClip clip) { }
     }
 }

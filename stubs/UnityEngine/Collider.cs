@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         public bool isTrigger;
 
-        public Rigidbody attachedRigidbody { get { return GetComponent<Rigidbody>(); } }
-
         /// <summary>World-space box; the base collider is a point at the transform's position.</summary>
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Component: the gameObject it sits on, shortcuts to its siblings, messages, engine hooks.
+// Stand-in for Unity's Component: the gameObject it sits on, shortcuts to its siblings, engine hooks.
 using System;
 
 namespace UnityEngine
@@ -26,8 +26,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() { return gameObjectField.GetComponents<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObjectField.GetComponentsInChildren<T>(includeInactive); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return gameObjectField.GetComponentsInChildren(type, includeInactive); }
-
-        public void SendMessage(string methodName) { gameObjectField.SendMessage(methodName); }
 
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }

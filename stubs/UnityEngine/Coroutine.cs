@@ -12,7 +12,6 @@ namespace UnityEngine
         internal static readonly List<Coroutine> running = new List<Coroutine>();
 
         internal MonoBehaviour owner;
-        internal string methodName;
         internal bool done;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         readonly List<Coroutine> waiters = new List<Coroutine>();
@@ -23,7 +22,7 @@ namespace UnityEngine
 
         Coroutine() { }
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null || Object.IsNull(owner)) return null;
             if (!owner.gameObject.activeInHierarchy)
@@ -31,7 +30,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { owner = owner, methodName = methodName };
+            var c = new Coroutine { owner = owner };
             c.stack.Push(routine);
             running.Add(c);
             owner.routines.Add(c);

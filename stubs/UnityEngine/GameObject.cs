@@ -12,7 +12,6 @@ namespace UnityEngine
         readonly Transform transformField;
 
         public string tag = "Untagged";
-        public int layer;
         public bool isStatic;
 
         public GameObject(string name) : this(name, false) { }
@@ -33,7 +32,6 @@ namespace UnityEngine
 
         public Transform transform { get { return transformField; } }
         public GameObject gameObject { get { return this; } }
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public bool activeSelf { get { return activeSelfField; } }
         public bool activeInHierarchy
@@ -79,11 +77,6 @@ namespace UnityEngine
             foreach (Component c in components) if (c is T && !c.destroyed) list.Add((T)(object)c);
             return list.ToArray();
         }
-        public T GetComponentInChildren<T>()
-        {
-            T[] all = GetComponentsInChildren<T>(false);
-            return all.Length > 0 ? all[0] : default(T);
-        }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<Component>();
@@ -110,8 +103,6 @@ namespace UnityEngine
         public Animation animation { get { return GetComponent<Animation>(); } }
 
         // ---- messages ----
-        public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { Engine.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { Engine.SendMessage(this, methodName, null, false, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.SendMessage(this, methodName, value, true, options); }
     }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Input: keys, mouse, touches, joystick names and axes, set by the host between frames.
+// Stand-in for Unity's Input: keys and touches, set by the host between frames; no joystick, so no axes.
 // Pressed = held now but not at the end of the previous frame; released = the other way round.
 using System;
 using System.Collections.Generic;
@@ -11,8 +11,6 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> previous = new HashSet<KeyCode>();
         static Touch[] currentTouches = new Touch[0];
         static Vector3 mouse = Vector3.zero;
-        static string[] joystickNames = new string[0];
-        static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         // ---- host side ----
         public static void SetKey(KeyCode key, bool isHeld)
@@ -28,13 +26,6 @@ namespace UnityEngine
             if (currentTouches.Length > 0) mouse = currentTouches[0].position;
             SetKey(KeyCode.Mouse0, down);
         }
-        public static void SetMouse(Vector3 position, bool button0Held)
-        {
-            mouse = position;
-            SetKey(KeyCode.Mouse0, button0Held);
-        }
-        public static void SetJoystick(string[] names) { joystickNames = names == null ? new string[0] : (string[])names.Clone(); }
-        public static void SetAxis(string axis, float value) { axes[axis] = value; }
 
         internal static void EndFrame()
         {
@@ -48,8 +39,6 @@ namespace UnityEngine
             previous.Clear();
             currentTouches = new Touch[0];
             mouse = Vector3.zero;
-            joystickNames = new string[0];
-            axes.Clear();
         }
 
         // ---- keys ----
@@ -67,33 +56,11 @@ namespace UnityEngine
             }
         }
 
-        // Unity's key names: "a", "1", "left", "escape", "space", "return", "left shift", "mouse 0"...
+        // Unity's key names for letters: "a", "d", "w", "s"...
         static KeyCode KeyFromName(string name)
         {
             string n = name.ToLowerInvariant();
             if (n.Length == 1 && n[0] >= 'a' && n[0] <= 'z') return (KeyCode)n[0];
-            if (n.Length == 1 && n[0] >= '0' && n[0] <= '9') return (KeyCode)n[0];
-            switch (n)
-            {
-                case "up": return KeyCode.UpArrow;
-                case "down": return KeyCode.DownArrow;
-                case "left": return KeyCode.LeftArrow;
-                case "right": return KeyCode.RightArrow;
-                case "escape": return KeyCode.Escape;
-                case "space": return KeyCode.Space;
-                case "return": return KeyCode.Return;
-                case "enter": return KeyCode.KeypadEnter;
-                case "backspace": return KeyCode.Backspace;
-                case "tab": return KeyCode.Tab;
-                case "delete": return KeyCode.Delete;
-                case "left shift": return KeyCode.LeftShift;
-                case "right shift": return KeyCode.RightShift;
-                case "left ctrl": return KeyCode.LeftControl;
-                case "right ctrl": return KeyCode.RightControl;
-                case "mouse 0": return KeyCode.Mouse0;
-                case "mouse 1": return KeyCode.Mouse1;
-                case "mouse 2": return KeyCode.Mouse2;
-            }
             throw new ArgumentException("Input Key named: " + name + " is unknown");
         }
 
@@ -106,11 +73,7 @@ namespace UnityEngine
         public static Touch[] touches { get { return (Touch[])currentTouches.Clone(); } }
 
         // ---- joystick and axes ----
-        public static string[] GetJoystickNames() { return (string[])joystickNames.Clone(); }
-        public static float GetAxis(string axisName)
-        {
-            float v;
-            return axes.TryGetValue(axisName, out v) ? v : 0f;
-        }
+        public static string[] GetJoystickNames() { return new string[0]; }
+        public static float GetAxis(string axisName) { return 0f; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's Matrix4x4: a 4x4 transform matrix (row/column fields mRC, column vectors).
+// Stand-in for Unity's Matrix4x4: a 4x4 transform matrix (row/column fields mRC, column-major index).
 using System;
 
 namespace UnityEngine
@@ -48,8 +48,6 @@ namespace UnityEngine
             get { Matrix4x4 m = new Matrix4x4(); m.m00 = m.m11 = m.m22 = m.m33 = 1f; return m; }
         }
 
-        public Vector4 GetColumn(int i) { return new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]); }
-
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
         {
             float xx = q.x * q.x, yy = q.y * q.y, zz = q.z * q.z;
@@ -85,14 +83,6 @@ namespace UnityEngine
             return r;
         }
 
-        public static bool operator ==(Matrix4x4 a, Matrix4x4 b)
-        {
-            for (int i = 0; i < 16; i++) if (a[i] != b[i]) return false;
-            return true;
-        }
-        public static bool operator !=(Matrix4x4 a, Matrix4x4 b) { return !(a == b); }
-        public override bool Equals(object other) { return other is Matrix4x4 && this == (Matrix4x4)other; }
-        public override int GetHashCode() { return GetColumn(0).GetHashCode() ^ (GetColumn(1).GetHashCode() << 2) ^ (GetColumn(2).GetHashCode() >> 2) ^ (GetColumn(3).GetHashCode() >> 1); }
         public override string ToString()
         {
             System.Text.StringBuilder sb = new System.Text.StringBuilder();

@@ -19,7 +19,7 @@ namespace UnityEngine
         internal readonly List<Coroutine> routines = new List<Coroutine>();
 
         // ---- coroutines ----
-        public Coroutine StartCoroutine(IEnumerator routine) { return Coroutine.Start(this, routine, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Coroutine.Start(this, routine); }
         public Coroutine StartCoroutine(string methodName) { return StartNamed(methodName, null, false); }
         Coroutine StartNamed(string methodName, object value, bool hasArg)
         {
@@ -31,7 +31,7 @@ namespace UnityEngine
                 return null;
             }
             object[] args = m.GetParameters().Length == 1 ? new object[] { value } : null;
-            return Coroutine.Start(this, m.Invoke(this, args) as IEnumerator, methodName);
+            return Coroutine.Start(this, m.Invoke(this, args) as IEnumerator);
         }
         public void StopAllCoroutines()
         {

@@ -61,7 +61,6 @@ namespace UnityEngine
             for (int i = 0; i < found.Count; i++) result.SetValue(found[i], i);
             return (Object[])result;
         }
-        public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
 
         // ---- instantiate ----
         public static Object Instantiate(Object original) { return Clone(original, false, Vector3.zero, Quaternion.identity); }
@@ -101,13 +100,11 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(src.name, false);
             go.tag = src.tag;
-            go.layer = src.layer;
             go.isStatic = src.isStatic;
             go.activeSelfField = src.activeSelf;
             Transform t = go.transform, st = src.transform;
             t.localPositionField = st.localPosition;
             t.localRotationField = st.localRotation;
-            t.localScaleField = st.localScale;
             if (parent != null) { t.parentField = parent; parent.children.Add(t); }
             map[src] = go;
             map[st] = t;

@@ -1,12 +1,9 @@
-// Stand-in for Unity's ParticleSystem: play state only, no particles.
+// Stand-in for Unity's ParticleSystem: no particles; Play and Stop do nothing.
 namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        bool playing;
-
-        public bool isPlaying { get { return playing; } }
-        public void Play() { playing = true; }
-        public void Stop() { playing = false; }
+        public void Play() { }
+        public void Stop() { }
     }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
             return hits.ToArray();
         }
 
-        // A CharacterController (or a collider with a Rigidbody) against every trigger on another object.
+        // A CharacterController against every trigger on another object.
         internal static void Step()
         {
             var movers = new List<Collider>();
@@ -25,7 +25,7 @@ namespace UnityEngine
             foreach (Collider c in Engine.colliders)
             {
                 if (!c.Usable) continue;
-                if (c is CharacterController || c.attachedRigidbody != null) movers.Add(c);
+                if (c is CharacterController) movers.Add(c);
                 if (c.isTrigger) { triggers.Add(c); boxes.Add(c.bounds); }
             }
             var now = new HashSet<(Collider, Collider)>();

@@ -1,6 +1,6 @@
 // Stand-in for Unity's PlayerPrefs: typed key/values in memory; when the host names a file (SetFile) they are
 // loaded from it and saved to it after every change. File format, one key per line: type<TAB>key<TAB>value
-// with type i/f/s and backslash, tab and line breaks escaped.
+// with type i/s and backslash, tab and line breaks escaped.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -24,7 +24,6 @@ namespace UnityEngine
                 if (parts.Length != 3) continue;
                 string key = Unescape(parts[1]), text = Unescape(parts[2]);
                 if (parts[0] == "i") values[key] = int.Parse(text, CultureInfo.InvariantCulture);
-                else if (parts[0] == "f") values[key] = float.Parse(text, CultureInfo.InvariantCulture);
                 else values[key] = text;
             }
         }
@@ -36,7 +35,6 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { values[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { values[key] = value; Save(); }
         public static void SetString(string key, string value) { values[key] = value ?? string.Empty; Save(); }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
@@ -44,11 +42,6 @@ namespace UnityEngine
         {
             object v;
             return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-        }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object v;
-            return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
         }
         public static string GetString(string key) { return GetString(key, string.Empty); }
         public static string GetString(string key, string defaultValue)
@@ -58,7 +51,6 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteAll() { values.Clear(); Save(); }
 
         public static void Save()
         {
@@ -66,9 +58,8 @@ namespace UnityEngine
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<string, object> pair in values)
             {
-                string type = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
-                string text = pair.Value is float ? ((float)pair.Value).ToString("R", CultureInfo.InvariantCulture)
-                                                  : Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
+                string type = pair.Value is int ? "i" : "s";
+                string text = Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
                 sb.Append(type).Append('\t').Append(Escape(pair.Key)).Append('\t').Append(Escape(text)).Append('\n');
             }
             File.WriteAllText(filePath, sb.ToString());

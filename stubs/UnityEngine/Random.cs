@@ -4,14 +4,7 @@ namespace UnityEngine
     public static class Random
     {
         const int DefaultSeed = 12345;
-        static int currentSeed = DefaultSeed;
         static System.Random rng = new System.Random(DefaultSeed);
-
-        public static int seed
-        {
-            get { return currentSeed; }
-            set { currentSeed = value; rng = new System.Random(value); }
-        }
 
         // Between 0 and 1, both inclusive.
         public static float value { get { return (float)(rng.Next(0, 16777217) / 16777216.0); } }
@@ -27,6 +20,6 @@ namespace UnityEngine
             return min;
         }
 
-        internal static void Reset() { seed = DefaultSeed; }
+        internal static void Reset() { rng = new System.Random(DefaultSeed); }
     }
 }

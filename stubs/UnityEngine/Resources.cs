@@ -1,6 +1,6 @@
 // Stand-in for Unity's Resources: assets the host registered by path (prefabs), else files under
 // <working directory>/Assets/Resources by path without extension: .txt gives a TextAsset, .mat a Material,
-// .wav/.mp3/.ogg an AudioClip, .png a Texture2D. A missing asset is null. Loaded files are cached per path.
+// .wav an AudioClip. A missing asset is null. Loaded files are cached per path.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        static readonly string[] Extensions = { ".txt", ".mat", ".wav", ".mp3", ".ogg", ".png" };
+        static readonly string[] Extensions = { ".txt", ".mat", ".wav" };
         static readonly List<KeyValuePair<string, Object>> registered = new List<KeyValuePair<string, Object>>();
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
@@ -25,7 +25,6 @@ namespace UnityEngine
         }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type systemTypeInstance)
         {
             path = Normalize(path);
@@ -74,8 +73,6 @@ namespace UnityEngine
 
         static string Normalize(string path) { return path.Replace('\\', '/').Trim('/'); }
 
-        static int BigEndian(byte[] b, int at) { return (b[at] << 24) | (b[at + 1] << 16) | (b[at + 2] << 8) | b[at + 3]; }
-
         static Object LoadFile(string file)
         {
             Object asset;
@@ -88,11 +85,6 @@ namespace UnityEngine
                     break;
                 case ".mat":
                     asset = new Material(name);
-                    break;
-                case ".png":
-                    byte[] png = File.ReadAllBytes(file);
-                    bool header = png.Length >= 24 && png[12] == 'I' && png[13] == 'H' && png[14] == 'D' && png[15] == 'R';
-                    asset = new Texture2D(name, header ? BigEndian(png, 16) : 1, header ? BigEndian(png, 20) : 1);
                     break;
                 default:
                     asset = new AudioClip(name);

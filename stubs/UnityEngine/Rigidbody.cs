@@ -1,4 +1,4 @@
-// Stand-in for Unity's Rigidbody: data only (no simulation); a collider with one takes part in trigger events.
+// Stand-in for Unity's Rigidbody: data only (no simulation).
 namespace UnityEngine
 {
     public class Rigidbody : Component

@@ -9,16 +9,11 @@ namespace UnityEngine
     {
         Color[] pixels;
 
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
             this.width = width;
             this.height = height;
             pixels = new Color[width * height];
-        }
-        internal Texture2D(string name, int width, int height) : this(width, height)
-        {
-            this.name = name;
         }
 
         public void ReadPixels(Rect source, int destX, int destY)

@@ -1,5 +1,4 @@
 // Stand-in for Unity's Transform: parent/children hierarchy, local values and world values derived through the parents.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -10,22 +9,15 @@ namespace UnityEngine
         Self = 1
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Vector3 localPositionField;
         internal Quaternion localRotationField = Quaternion.identity;
-        internal Vector3 localScaleField = Vector3.one;
         internal Transform parentField;
         internal readonly List<Transform> children = new List<Transform>();
 
         public Vector3 localPosition { get { return localPositionField; } set { localPositionField = value; } }
         public Quaternion localRotation { get { return localRotationField; } set { localRotationField = value; } }
-        public Vector3 localScale { get { return localScaleField; } set { localScaleField = value; } }
-        public Vector3 localEulerAngles
-        {
-            get { return localRotationField.eulerAngles; }
-            set { localRotationField = Quaternion.Euler(value); }
-        }
 
         public Vector3 position
         {
@@ -42,34 +34,26 @@ namespace UnityEngine
             get { return rotation.eulerAngles; }
             set { rotation = Quaternion.Euler(value); }
         }
-        public Vector3 lossyScale
-        {
-            get { return parentField == null ? localScaleField : Vector3.Scale(parentField.lossyScale, localScaleField); }
-        }
-
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Matrix4x4 localToWorldMatrix
         {
             get
             {
-                Matrix4x4 local = Matrix4x4.TRS(localPositionField, localRotationField, localScaleField);
+                Matrix4x4 local = Matrix4x4.TRS(localPositionField, localRotationField, Vector3.one);
                 return parentField == null ? local : parentField.localToWorldMatrix * local;
             }
         }
 
         public Vector3 TransformPoint(Vector3 p)
         {
-            Vector3 local = localRotationField * Vector3.Scale(localScaleField, p) + localPositionField;
+            Vector3 local = localRotationField * p + localPositionField;
             return parentField == null ? local : parentField.TransformPoint(local);
         }
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 q = parentField == null ? p : parentField.InverseTransformPoint(p);
-            Vector3 v = Quaternion.Inverse(localRotationField) * (q - localPositionField);
-            return new Vector3(Div(v.x, localScaleField.x), Div(v.y, localScaleField.y), Div(v.z, localScaleField.z));
+            return Quaternion.Inverse(localRotationField) * (q - localPositionField);
         }
-        static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
         public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
 
@@ -102,7 +86,7 @@ namespace UnityEngine
             if (p == (object)parentField) return;
             for (Transform a = p; a != null; a = a.parentField)
                 if (a == (object)this) { Debug.LogError("Cannot make a transform a child of itself."); return; }
-            Vector3 pos = position, scale = lossyScale;
+            Vector3 pos = position;
             Quaternion rot = rotation;
             bool wasActive = gameObject.activeInHierarchy;
             if (parentField != null) parentField.children.Remove(this);
@@ -112,8 +96,6 @@ namespace UnityEngine
             {
                 position = pos;
                 rotation = rot;
-                Vector3 ps = p == null ? Vector3.one : p.lossyScale;
-                localScaleField = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             }
             if (wasActive != gameObject.activeInHierarchy) Engine.SyncTree(gameObject);
         }
@@ -132,6 +114,5 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string name) { return Find(name); }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
     }
 }
