@@ -15,11 +15,6 @@ public class MissionShopTests : SceneTest
 		Engine.Step();
 	}
 
-	static string Text(Transform set, int child)
-	{
-		return set.GetChild(child).GetComponent<dfLabel>().Text;
-	}
-
 	[Fact]
 	public void RunCountersCompleteMissionsAndTheScreensShowThem()
 	{

@@ -177,7 +177,7 @@ public class PickupCrashTests : RunnerTest
 		StepUntil(() => (bool)shake.GetValue(Camera_Controller.Instance));
 		Assert.True(Player.PlayerAlive());
 		Mgr_Missions.Instance.UpdateMissionValues(GameManager.Instance.MissionSetParent);
-		Assert.Equal("Stumble 3 times in a run  1/3", Label(GameManager.Instance.MissionSetParent.gameObject, "MissionSet_1"));
+		Assert.Equal("Stumble 3 times in a run  1/3", Text(GameManager.Instance.MissionSetParent, 1));
 		Engine.Run(1);
 		Assert.Equal(0.1f, Player.transform.position.x, 1);
 		Assert.Equal(Player_Controller.LanePosition.Lane_Middle, Player.CurrentLane);

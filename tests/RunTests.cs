@@ -165,7 +165,7 @@ public class RunTests : RunnerTest
 		Land();
 		Engine.Run(1);
 		Mgr_Missions.Instance.UpdateMissionValues(GameManager.Instance.MissionSetParent);
-		Assert.Equal("Jump over 5 barriers in a run  1/5", Label(GameManager.Instance.MissionSetParent.gameObject, "MissionSet_0"));
+		Assert.Equal("Jump over 5 barriers in a run  1/5", Text(GameManager.Instance.MissionSetParent, 0));
 		Assert.True(Runner.PlayerAlive());
 		AssertNoErrors();
 	}

@@ -17,11 +17,15 @@ public abstract class SceneTest : IDisposable
 	readonly TextWriter console = Console.Out;
 	protected readonly StringWriter Log = new StringWriter();
 
-	protected SceneTest()
+	/// <summary>Without loadScene the test starts from an empty scene.</summary>
+	protected SceneTest(bool loadScene = true)
 	{
 		Directory.SetCurrentDirectory(WorkDir);
 		Console.SetOut(Log);
-		GameScene.Load();
+		if (loadScene)
+			GameScene.Load();
+		else
+			Engine.Reset();
 	}
 
 	public void Dispose()
@@ -84,6 +88,12 @@ public abstract class SceneTest : IDisposable
 	protected static string Label(GameObject panel, string name)
 	{
 		return panel.transform.Find(name).GetComponent<dfLabel>().Text;
+	}
+
+	/// <summary>The text of label number child in a set of labels (mission lines).</summary>
+	protected static string Text(Transform set, int child)
+	{
+		return set.GetChild(child).GetComponent<dfLabel>().Text;
 	}
 
 	protected void AssertNoErrors()

@@ -55,9 +55,8 @@ public class PatternToolTests : SceneTest
 /// <summary>A fresh empty scene per test, the game's log captured, for components a scene places alone.</summary>
 public abstract class ComponentTest : SceneTest
 {
-	protected ComponentTest()
+	protected ComponentTest() : base(false)
 	{
-		Engine.Reset();
 	}
 
 	protected static T Make<T>(string name, Vector3 position) where T : Component

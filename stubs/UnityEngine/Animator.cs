@@ -1,4 +1,4 @@
-// Stand-in for Unity's Animator: takes the parameters set on it; no state machine runs.
+// Stand-in for Unity's Animator: parameters set on it are not kept; no state machine runs.
 namespace UnityEngine
 {
     public class Animator : Behaviour
