@@ -88,13 +88,13 @@ public class BendManager : MonoBehaviour {
 
 	void LateUpdate()
 	{
+		AssignNewStates ();
 		UpdateCurrentState ();
 	}
 
 	void AssignNewStates()
 	{
-		// Only AssignNewStates checks the scheduled change time, so states advance only when it is
-		// called.
+		// Called every frame; the state changes once its scheduled time has passed.
 		if (Time.time > NextStateChangeTime) 
 		{
 			SetANewState ();
@@ -161,9 +161,9 @@ public class BendManager : MonoBehaviour {
 
 	void BendLeft_SoftCurve()
 	{
-		if (GameAttributes.Instance.Bend.x > Val_BLeftSoftCurve) 
+		if (GameAttributes.Instance.Bend.x != Val_BLeftSoftCurve) 
 		{
-			GameAttributes.Instance.Bend.x -= Time.deltaTime * BendSpeed;
+			GameAttributes.Instance.Bend.x = Mathf.MoveTowards (GameAttributes.Instance.Bend.x, Val_BLeftSoftCurve, Time.deltaTime * BendSpeed);
 		} else 
 		{
 			BendState = BendManager.State.BendIdle;
@@ -172,9 +172,9 @@ public class BendManager : MonoBehaviour {
 
 	void BendRight_SoftCurve()
 	{
-		if (GameAttributes.Instance.Bend.x < Val_BRightSoftCurve) 
+		if (GameAttributes.Instance.Bend.x != Val_BRightSoftCurve) 
 		{
-			GameAttributes.Instance.Bend.x += Time.deltaTime * BendSpeed;
+			GameAttributes.Instance.Bend.x = Mathf.MoveTowards (GameAttributes.Instance.Bend.x, Val_BRightSoftCurve, Time.deltaTime * BendSpeed);
 		} else 
 		{
 			BendState = BendManager.State.BendIdle;

@@ -36,9 +36,8 @@ public class Blinker : MonoBehaviour {
 
 	void MakeItBlink()
 	{
-		// Clears all pending invokes, including the scheduled Destroy, so Destroy_After only fires
-		// if it elapses before the first blink.
-		CancelInvoke ();
+		// Clears pending blinks only, so the scheduled Destroy still fires after Destroy_After.
+		CancelInvoke ("MakeItBlink");
 
 		if (!isDestroyed) {
 			gameObject.SetActive (!gameObject.activeSelf);

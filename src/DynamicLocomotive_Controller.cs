@@ -64,6 +64,7 @@ public class DynamicLocomotive_Controller : MonoBehaviour
 	{
 		StopAllCoroutines ();
 		LocomotiveActivated = false;
+		LocoObjectCreated = false;
 		DynamicLocoObject = null;
 	}
 		
@@ -115,7 +116,7 @@ public class DynamicLocomotive_Controller : MonoBehaviour
 		while (true)
 		{
 			// Stage one waits until the node has handed over a pooled prefab. LocoObjectCreated
-			// stays true afterwards, so positioning happens only once per instance.
+			// stays true until the instance is disabled, so positioning happens once per use.
 			if (!LocoObjectCreated && DynamicLocoObject == null)
 			{
 				GameObject	prefObj	= PrefabNode.GetPrefabObject();

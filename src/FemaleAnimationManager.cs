@@ -41,7 +41,7 @@ public class FemaleAnimationManager : MonoBehaviour
 	#region DYNAMIC ANIMATIONS	
 	public void Run()
 	{
-		if (speed_Run < MaxRunSpeed)
+		if (PLC.MoveSpeed / StartUp_RunSpeed * RunStraight.speedAnimation < MaxRunSpeed)
 		{
 			// Same scaling and cap as the runner's Run state, with the result applied as the
 			// clip's playback speed.

@@ -329,7 +329,6 @@ public class GameManager : MyLoader
 
 	void UpdateScoreCount()
 	{
-		// Score_Muliplier is set here, but the score gain below uses Multiplier_Local only.
 		if (PowerUp_Manager.Instance.DoubleXActive) {
 			Score_Muliplier = Multiplier_Local * 2;
 						} else {
@@ -389,8 +388,10 @@ public class GameManager : MyLoader
 		int cot = PlayerPrefs.GetInt ("Coins_Total", DEFAULT_NUMBER_OF_COINS);
 		int key = PlayerPrefs.GetInt ("Keys_Total", DEFAULT_NUMBER_OF_KEYS);
 		int max = PlayerPrefs.GetInt ("Score_Max", 0);
+		int star = PlayerPrefs.GetInt ("Stars_Total", DEFAULT_NUMBER_OF_STARS);
 		
 		PlayerPrefs.SetString (KEY_TOTAL_COINS_EN, en (cot));
+		PlayerPrefs.SetString (KEY_TOTAL_STARS_EN, en (star));
 		PlayerPrefs.SetString (KEY_TOTAL_KEYS_EN, en (key));
 		PlayerPrefs.SetString (KEY_MAX_SCORE_EN, en (max));
 	}
@@ -596,7 +597,7 @@ public class GameManager : MyLoader
 
 	public float UpdateFloatScore(float FloatScore)
 	{
-		FloatScore += Time.deltaTime * Multiplier_Local;
+		FloatScore += Time.deltaTime * Score_Muliplier;
 		return FloatScore;
 	}
 

@@ -42,7 +42,7 @@ public class Input_Manager : MonoBehaviour {
 
 		foreach (Touch touch in Input.touches) {
 
-			if(touch.tapCount == 2)
+			if(touch.tapCount == 2 && touch.phase == TouchPhase.Began)
 				BroadCastCall("OnDoubleTap");
 
 			

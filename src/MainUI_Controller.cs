@@ -209,6 +209,9 @@ public class MainUI_Controller : MonoBehaviour {
 		while(CurMin > 0)
 		{
 			CurMin = (lastMin - System.DateTime.Now.Minute);
+			// Once the saved hour has passed, the minutes of the new hour count on from 60.
+			if (System.DateTime.Now.Hour != PlayerPrefs.GetInt (Key_Hour, -1))
+				CurMin -= 60;
 			// Shows minutes left and 60 minus the current second.
 			WaitButton.Text = string.Format("{0}{1}:{2}",string.Empty,CurMin, 60 - System.DateTime.Now.Second);
 
@@ -337,7 +340,7 @@ public class MainUI_Controller : MonoBehaviour {
 			Player_Button_List[0].SetPlayerUnLockSuccessFull ();
 			TotalCoin -= Amount_Player_2_Lisa;
 			////Save Coins
-			GameManager.Instance.SetCoinCount(TotalCoin);
+			GameManager.Instance.SetCoinCount(TotalCoin + Coins_Local_Earned);
 
 		}
 		else{
@@ -353,7 +356,7 @@ public class MainUI_Controller : MonoBehaviour {
 			Player_Button_List[1].SetPlayerUnLockSuccessFull ();
 			TotalCoin -= Amount_Player_3_Jackson;
 			////Save Coins
-			GameManager.Instance.SetCoinCount(TotalCoin);
+			GameManager.Instance.SetCoinCount(TotalCoin + Coins_Local_Earned);
 		}
 		else{
 			UserPopUp.Instance.Show_User_Dialog(true,4);
@@ -368,7 +371,7 @@ public class MainUI_Controller : MonoBehaviour {
 			Player_Button_List[2].SetPlayerUnLockSuccessFull ();
 			TotalCoin -= Amount_Player_4_Gorge;
 			////Save Coins
-			GameManager.Instance.SetCoinCount(TotalCoin);
+			GameManager.Instance.SetCoinCount(TotalCoin + Coins_Local_Earned);
 		}
 		else{
 			UserPopUp.Instance.Show_User_Dialog(true,4);
@@ -383,7 +386,7 @@ public class MainUI_Controller : MonoBehaviour {
 			Player_Button_List[3].SetPlayerUnLockSuccessFull ();
 			TotalCoin -= Amount_Player_5_NinjaKid;
 			////Save Coins
-			GameManager.Instance.SetCoinCount(TotalCoin);
+			GameManager.Instance.SetCoinCount(TotalCoin + Coins_Local_Earned);
 		}
 		else{
 			UserPopUp.Instance.Show_User_Dialog(true,4);
@@ -398,7 +401,7 @@ public class MainUI_Controller : MonoBehaviour {
 			Player_Button_List[4].SetPlayerUnLockSuccessFull ();
 			TotalCoin -= Amount_Player_6_Grandpa;
 			////Save Coins
-			GameManager.Instance.SetCoinCount(TotalCoin);
+			GameManager.Instance.SetCoinCount(TotalCoin + Coins_Local_Earned);
 		}
 		else{
 			UserPopUp.Instance.Show_User_Dialog(true,4);

@@ -92,8 +92,10 @@ public class Mat_Item : MonoBehaviour {
 		    if (cMesh)
 		    {
 		        // Source renderers are hidden, not removed, since their transforms serve as the
-		        // bones.
+		        // bones. This object's own renderer is removed: it may hold only one renderer.
 		        cMesh.enabled = false;
+		        if (cMesh.gameObject == gameObject)
+		            DestroyImmediate(cMesh);
 		    }
 		}
 		

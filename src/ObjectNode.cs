@@ -128,10 +128,13 @@ public class ObjectNode : MonoBehaviour
 	
 	void OnEnable()
 	{
-		// Clears both flags so a re-enabled node can fetch a new prefab. The coroutine is
-		// restarted only from Start.
+		// Clears both flags so a re-enabled node can fetch a new prefab. A node disabled after its
+		// Start restarts its loop here; the first one starts from Start.
+		bool wasDestroyed = ObjectDestroyed;
 		ObjectDestroyed = false;
 		ObjectCreated = false;
+		if (wasDestroyed)
+			StartCoroutine (UpdateInLoop ());
 	}
 	
 	//	This for loops until it destroyes itself

@@ -87,9 +87,10 @@ public class PatternManager : MonoBehaviour {
 			}
 		}
 		
-		// The array is replaced with a fresh one after writing, so any values edited in memory are
-		// cleared.
-		PatternArray = new PatternData[Pat_Row, Pat_Col];
+		// After placeholders are written, a fresh array of that size is ready for editing; written
+		// data stays in memory.
+		if(WriteDummy)
+			PatternArray = new PatternData[Pat_Row, Pat_Col];
 	}
 	
 	/// <summary>

@@ -30,7 +30,7 @@ public class Player_Controller : MyLoader
 	
 		
 	
-	void onDisable()
+	void OnDisable()
 	{
 		StopAllCoroutines();
 	}
@@ -264,7 +264,8 @@ public class Player_Controller : MyLoader
 		if(IsPlayerAlive == false)
 			return;
 		
-		KeyInput_Func();
+		if(!IsGameRunningOnMobile)
+			KeyInput_Func();
 		CheckLane();
 		MoveForward();
 	
@@ -285,6 +286,7 @@ public class Player_Controller : MyLoader
 		while (!CharController.isGrounded)
 		{
 			 CharController.Move (Vector3.down * Time.deltaTime);
+			 yield return null;
 		}
 							
 		// The wait before the restart offer uses scaled time, so it runs longer while slow motion

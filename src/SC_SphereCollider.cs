@@ -19,6 +19,7 @@ public class SC_SphereCollider : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(TargetTransform!=null){
+			CalculateColliderData();
 			CheckCollision();
 		}else{
 			Debug.Log("Target not available for GameObject '" + this.gameObject.name +"' to detect collisions");
@@ -43,8 +44,8 @@ public class SC_SphereCollider : MonoBehaviour {
 	}
 
 	private void CalculateColliderData(){
-		// Collider_Pos is refreshed only from OnDrawGizmos, so the check in Update uses whatever
-		// value it last holds.
+		// Refreshed every frame in Update and when the gizmo is drawn, so a moving object carries
+		// its sphere along.
 		Collider_Pos = this.transform.position;
 	}
 	private void OnDrawGizmos(){

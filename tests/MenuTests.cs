@@ -154,8 +154,11 @@ public class MenuTests : SceneTest
 
 		GameManager.Instance.SetCoinCount(5100);
 		Menu.ShowHide_MainUI(true);
+		Menu.FreezeFreeCoinsButton(500);	// a free-coin reward still counting up
 		Menu.Onclick_Player_2_Unlock();
-		Assert.Equal(100, GameManager.Instance.GetTotalCoins());
+		Assert.Equal(600, GameManager.Instance.GetTotalCoins());
+		Engine.Run(3);
+		Assert.Equal(600, Menu.TotalCoin);
 		Assert.True(PlayerManager.Instance.IsPlayerUnlocked(1));
 		Assert.Equal(1, PlayerManager.Instance.getSelectedIndex());
 		Assert.False(Menu.Player_Button_List[0].gameObject.activeSelf);

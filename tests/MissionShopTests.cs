@@ -209,6 +209,12 @@ public class MissionShopTests : SceneTest
 		PlayerPrefs.SetInt("Key_Min", DateTime.Now.Minute);
 		Menu.ShowHide_MainUI(true);
 		Assert.True(Menu.FreeCoinsButton.gameObject.activeSelf);
+
+		// Once the saved hour has passed, the countdown counts on from 60 and ends.
+		popUp.OnClick_CollectButton();
+		PlayerPrefs.SetInt("Key_Hr", (DateTime.Now.Hour + 23) % 24);
+		Engine.Run(2.1f);
+		Assert.True(Menu.FreeCoinsButton.gameObject.activeSelf);
 		AssertNoErrors();
 	}
 }

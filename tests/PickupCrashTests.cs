@@ -60,6 +60,9 @@ public class PickupCrashTests : RunnerTest
 		GameObject shieldFx = Player.PlayerSet[Player.Player_Index].GetComponent<PlayerProp>().ShieldFx;
 		Assert.True(shieldFx.activeSelf);
 		Assert.Equal(2, GameManager.Instance.Score_Muliplier);
+		int score = GameManager.Instance.Score_Local;
+		Engine.Run(0.5f);
+		Assert.InRange(GameManager.Instance.Score_Local - score, 9, 11);	// twice 10 a second
 
 		Engine.Run(10);
 		Assert.False(power.ShieldActive || power.TurboActive || power.DoubleXActive);
@@ -132,6 +135,23 @@ public class PickupCrashTests : RunnerTest
 		Assert.True(Player.PlayerAlive());
 		Assert.True(Player.transform.position.z > z + 10);
 		Assert.DoesNotContain("User Hacked", Log.ToString());
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void CrashInTheAirLetsTheBodyFallOverFramesBeforeTheRestartChance()
+	{
+		StartRun(true);
+		Press(KeyCode.UpArrow);
+		Crash();
+		Assert.False(Player.CharController.isGrounded);
+		float y = Player.transform.position.y;
+		Engine.Step();
+		Assert.True(Player.transform.position.y < y, "the game goes on while the body falls");
+		for (int i = 0; i < 150 && !RestartChance_Controller.Instance.MainObject.activeSelf; i++)
+			Engine.Step();
+		Assert.True(Player.CharController.isGrounded);
+		Assert.True(RestartChance_Controller.Instance.MainObject.activeSelf);
 		AssertNoErrors();
 	}
 

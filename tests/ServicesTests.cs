@@ -105,8 +105,10 @@ public class ServicesTests : SceneTest
 	{
 		// Totals saved before the encoded copies existed are encoded on the first start.
 		PlayerPrefs.SetInt("Coins_Total", 300);
+		PlayerPrefs.SetInt("Stars_Total", 7);
 		LoadBehindLicence();
 		Assert.Equal(300, MainUI_Controller.Instance.TotalCoin);
+		Assert.Equal(7, GameManager.Instance.GetTotalStars());
 		Assert.Equal(1, GameManager.Instance.GetTotalKeys());
 
 		Reward_HealthKits reward = UserPopUp.Instance.UserDialog_List[5].transform.FindChild("Btn_Reward").GetComponent<Reward_HealthKits>();

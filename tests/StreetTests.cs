@@ -98,6 +98,13 @@ public class StreetTests : SceneTest
 		Transform bus = loco.PrefabNode.GetPrefabObject().transform;
 		Assert.Equal(loco.transform.position.z + 70, bus.position.z, 1);	// pushed ahead at speed 22
 		Assert.Equal(loco.transform.position.x, bus.position.x, 1);
+		// Disabled and enabled again for reuse, its node fetches a vehicle that is pushed ahead anew.
+		loco.gameObject.SetActive(false);
+		loco.gameObject.SetActive(true);
+		loco.PrefabNode.gameObject.SetActive(true);
+		Engine.Step();
+		bus = loco.PrefabNode.GetPrefabObject().transform;
+		Assert.Equal(loco.transform.position.z + 70, bus.position.z, 1);
 		float z = bus.position.z;
 		Engine.Run(1);
 		Assert.Equal(z, bus.position.z, 1);									// still parked

@@ -31,7 +31,7 @@ public class PatternToolTests : SceneTest
 				}
 			pattern.WriteArrayDataToFile(false);
 			Assert.Equal(new[] { "0^1/1^2/2^3/", "1^4/2^5/3^6/" }, File.ReadAllLines(File_ArrayData));
-			Assert.Equal(0, pattern.PatternArray[2, 1].RepeatCount);
+			Assert.Equal(6, pattern.PatternArray[2, 1].RepeatCount);
 
 			Engine.Reset();	// drops the Resources cache, which still holds the file as first read
 			pattern.Pat_Row = pattern.Pat_Col = 1;
@@ -115,7 +115,7 @@ public class TriggerShapeTests : ComponentTest
 	}
 
 	[Fact]
-	public void SphereCountsItsSurfaceAsInsideAroundTheGizmoPosition()
+	public void SphereCountsItsSurfaceAsInsideAroundItsObject()
 	{
 		SC_SphereCollider sphere = null;
 		SC_RectCollider rect = null;
@@ -132,10 +132,7 @@ public class TriggerShapeTests : ComponentTest
 			rect.ColliderOrientPlane = SC_PlaneOrientation.YZ_Norm_Right;
 			rect.ColliderColor = SC_ColorList.Magenta;
 		});
-		// The sphere's position is taken from its object only when the gizmo is drawn.
-		sphere.gameObject.SendMessage("OnDrawGizmos", SendMessageOptions.RequireReceiver);
-		Assert.Equal(new Vector3(5, 0, 0), sphere.Collider_Pos);
-		Assert.Equal(Color.red, Gizmos.color);
+		// The sphere's position is taken from its object each frame; no gizmo is drawn in a build.
 		foreach (Vector3 p in new[] { new Vector3(5, 0, 2.01f), new Vector3(5, 0, 2), new Vector3(5, 2, 0),
 			new Vector3(5, 0, -3), new Vector3(3, 0, 0) })
 		{
@@ -144,6 +141,8 @@ public class TriggerShapeTests : ComponentTest
 		}
 		Assert.Equal(2, count.Entered);
 		Assert.Contains("Target not available for GameObject 'Area'", Log.ToString());
+		sphere.gameObject.SendMessage("OnDrawGizmos", SendMessageOptions.RequireReceiver);
+		Assert.Equal(Color.red, Gizmos.color);
 
 		rect.gameObject.SendMessage("OnDrawGizmos", SendMessageOptions.RequireReceiver);
 		Assert.Equal(Color.magenta, Gizmos.color);

@@ -122,7 +122,7 @@ public class UtilityTests : ComponentTest
 		RotateOnAxis turnY = null, turnX = null;
 		ShakeMe shake = null;
 		Water_Controller water = null;
-		Blinker blinker = null, timed = null;
+		Blinker blinker = null, timed = null, late = null;
 		Transform parent = null;
 		Engine.LoadScene(() =>
 		{
@@ -139,6 +139,8 @@ public class UtilityTests : ComponentTest
 			blinker = Make<Blinker>("Blinker", Vector3.zero);
 			timed = Make<Blinker>("Timed", Vector3.zero);
 			timed.Destory_After = 0.5f;
+			late = Make<Blinker>("Late", Vector3.zero);
+			late.Destory_After = 1.2f;	// outlasts the first blink
 			parent = Make<Ctrl_RandomObject>("Random", Vector3.zero).transform;
 			for (int i = 0; i < 4; i++)
 				new GameObject("Child_" + i).transform.parent = parent;
@@ -161,6 +163,8 @@ public class UtilityTests : ComponentTest
 		Engine.Run(38 / 30f);	// 80 frames: ShakeMe has turned back
 		Assert.True(Mathf.Abs(shake.transform.rotation.z) < 0.05f, "ShakeMe did not rock back");
 		Assert.False(timed.gameObject.activeSelf);
+		Assert.True(late.isDestroyed);
+		Assert.False(late.gameObject.activeSelf);
 		AssertNoErrors();
 	}
 
@@ -181,7 +185,8 @@ public class UtilityTests : ComponentTest
 		}
 		Touch(TouchPhase.Began, new Vector2(100, 100));
 		Touch(TouchPhase.Ended, new Vector2(100, 100));
-		Touch(TouchPhase.Stationary, new Vector2(100, 100), 2);
+		Touch(TouchPhase.Began, new Vector2(100, 100), 2);
+		Touch(TouchPhase.Stationary, new Vector2(100, 100), 2);	// the held second tap counts once
 		Assert.Equal(new[] { "Right", "Down", "Left", "Up", "Reset", "DoubleTap" }, log.Calls);
 
 		Input.SetKey(KeyCode.Escape, true);
@@ -282,6 +287,13 @@ public class GameUtilityTests : SceneTest
 		Assert.True(animation.IsPlaying("F_Run"));
 		Player_Controller runner = Player_Controller.Instance;
 		Assert.Equal(runner.MoveSpeed / runner.StartSpeed, animation["F_Run"].speed, 3);
+		// Above the cap the clip runs at the cap; a slower runner slows it again.
+		runner.MoveSpeed = runner.StartSpeed * 2;
+		anim.Run();
+		Assert.Equal(1.5f, animation["F_Run"].speed);
+		runner.MoveSpeed = runner.StartSpeed;
+		anim.Run();
+		Assert.Equal(1, animation["F_Run"].speed, 3);
 		anim.Jump();
 		Assert.True(animation.IsPlaying("F_Jump"));
 		Assert.Equal(new FemaleAnimationManager.AnimationHandle(anim.JumpLoop), anim.animationState);
@@ -353,22 +365,23 @@ public class GameUtilityTests : SceneTest
 	}
 
 	[Fact]
-	public void BendStepsThroughItsStatesAndReachesTheBendMaterials()
+	public void BendStepsThroughItsStatesOnTimeAndReachesTheBendMaterials()
 	{
 		StartRun(true);
 		BendManager bend = BendManager.Instance;
-		Vector2 shape = GameAttributes.Instance.Bend;
-		bend.SetANewState();
-		bend.SetANewState();
-		Assert.Equal(BendManager.State.BendIdle, bend.BendState);
-		bend.SetANewState();
+		// Two idle turns of 5 seconds, then the soft left curve.
+		for (int i = 0; i < 150 && bend.BendState != BendManager.State.BendLeft_SoftCurve; i++)
+			Engine.Step();
 		Assert.Equal(BendManager.State.BendLeft_SoftCurve, bend.BendState);
+		Assert.InRange(Time.time, 10, 11);
 		Engine.Run(0.3f);
-		Assert.Equal(-1.5f, GameAttributes.Instance.Bend.x, 1);
-		Assert.Equal(BendManager.State.BendLeft_SoftCurve, bend.BendState);
+		Assert.Equal(-1.7f, GameAttributes.Instance.Bend.x, 1);	// from the frame it began
 		Engine.Run(0.3f);
 		Assert.Equal(BendManager.State.BendIdle, bend.BendState);
-		bend.SetANewState();
+		// A bend lasts 60 seconds before the next, the left bend.
+		Engine.Run(59);
+		Assert.Equal(BendManager.State.BendIdle, bend.BendState);
+		Engine.Run(0.5f);
 		Assert.Equal(BendManager.State.BendLeft, bend.BendState);
 		Engine.Run(1);
 		float x = GameAttributes.Instance.Bend.x;

@@ -12,6 +12,7 @@ namespace UnityEngine
         internal static readonly List<Coroutine> running = new List<Coroutine>();
 
         internal MonoBehaviour owner;
+        internal string method;
         internal bool done;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         readonly List<Coroutine> waiters = new List<Coroutine>();

@@ -18,6 +18,10 @@ namespace UnityEngine
         public static float Clamp01(float value) { return value < 0f ? 0f : value > 1f ? 1f : value; }
 
         public static float Lerp(float from, float to, float t) { return from + (to - from) * Clamp01(t); }
+        public static float MoveTowards(float current, float target, float maxDelta)
+        {
+            return Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta;
+        }
         public static float LerpAngle(float a, float b, float t)
         {
             float delta = Repeat(b - a, 360f);

@@ -1,4 +1,4 @@
-// Stand-in for Unity's MonoBehaviour: coroutines, Invoke/InvokeRepeating/CancelInvoke.
+// Stand-in for Unity's MonoBehaviour: coroutines (started and stopped by name too), Invoke/InvokeRepeating/CancelInvoke.
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -31,7 +31,14 @@ namespace UnityEngine
                 return null;
             }
             object[] args = m.GetParameters().Length == 1 ? new object[] { value } : null;
-            return Coroutine.Start(this, m.Invoke(this, args) as IEnumerator);
+            Coroutine c = Coroutine.Start(this, m.Invoke(this, args) as IEnumerator);
+            if (c != null) c.method = methodName;
+            return c;
+        }
+        /// <summary>Stops the coroutines started by this method name.</summary>
+        public void StopCoroutine(string methodName)
+        {
+            foreach (Coroutine c in routines.ToArray()) if (c.method == methodName) c.Stop();
         }
         public void StopAllCoroutines()
         {
@@ -47,6 +54,10 @@ namespace UnityEngine
         public void CancelInvoke()
         {
             foreach (Invocation i in invocations) if (i.target == (object)this) i.cancelled = true;
+        }
+        public void CancelInvoke(string methodName)
+        {
+            foreach (Invocation i in invocations) if (i.target == (object)this && i.method == methodName) i.cancelled = true;
         }
 
         internal static void RunInvokes()
