@@ -93,7 +93,7 @@ public class AnimationManager : MonoBehaviour
 		animation.Play(RunStraight.animation.name);
 		// speed_Run scales with the runner's speed relative to its starting speed and is capped at
 		// MaxRunSpeed. For example, speed 30 from a start of 15 with a clip speed of 1 gives 2.
-		if (speed_Run < MaxRunSpeed)
+		if (PLC.MoveSpeed / StartUp_RunSpeed * RunStraight.speedAnimation < MaxRunSpeed)
 		{
 			speed_Run = PLC.MoveSpeed / StartUp_RunSpeed * RunStraight.speedAnimation;
 		}
@@ -101,6 +101,7 @@ public class AnimationManager : MonoBehaviour
 		{
 			speed_Run = MaxRunSpeed;
 		}
+		animation[RunStraight.animation.name].speed = speed_Run;
 	}
 	
 	public void Jump()

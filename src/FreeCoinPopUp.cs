@@ -110,9 +110,9 @@ public class FreeCoinPopUp : MonoBehaviour {
         TimeValue = 0.0f;
         while (TimeValue < 1.0f)
         {
-            // Scaled by timeScale, so a paused game also pauses the swap; Lerp clamps the
+            // deltaTime is scaled time, so a paused game also pauses the swap; Lerp clamps the
             // overshoot on the last frame.
-            TimeValue += Time.deltaTime * (Time.timeScale / TransitionDuration);
+            TimeValue += Time.deltaTime / TransitionDuration;
             Btn_1.transform.position = Vector3.Lerp(Btn_1_Pos_Source, Btn_1_Pos_Destination, TimeValue);
             Btn_2.transform.position = Vector3.Lerp(Btn_2_Pos_Source, Btn_2_Pos_Destination, TimeValue);
             Btn_3.transform.position = Vector3.Lerp(Btn_3_Pos_Source, Btn_3_Pos_Destination, TimeValue);

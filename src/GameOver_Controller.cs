@@ -140,7 +140,7 @@ public class GameOver_Controller : MonoBehaviour
             SoundManager.Instance.Play_CounterSound(true);
 
         Coins_Local = 0;
-        while (Coins_Local_Earned > 0)
+        while (Coins_Local_Earned > 0 || Stars_Local_Earned > 0)
         {
             // The step is recomputed each frame from what is left, so the count starts fast and
             // eases out.

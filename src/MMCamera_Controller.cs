@@ -132,8 +132,9 @@ public class MMCamera_Controller : MonoBehaviour {
 			DestinationPoint = Player_6;
 			DestinationRot = Player_6_Rot;
 		}
-		// Started by name so it could be stopped by name; an earlier transition still running
-		// would fight this one for the transform.
+		// Started by name so it can be stopped by name; an earlier transition still running would
+		// fight this one for the transform.
+		StopCoroutine ("CameraTransition");
 		StartCoroutine ("CameraTransition");
 	}
 

@@ -91,13 +91,12 @@ public class MusicManager : MyLoader {
 	
 	
 	/// <summary>
-	/// Despite the name this sets the same background volume as SetGameMusicInBG; IsStartOver
-	/// restarts the track from its beginning.
+	/// Sets the in-play volume; IsStartOver restarts the track from its beginning.
 	/// </summary>
 	public void SetGameMusicInFG(bool IsStartOver) {
 
 		if(!MusicDisabled)
-			AS_Music.volume = Volume_BG_Main;
+			AS_Music.volume = Volume_FG_Play;
 		else 
 			AS_Music.volume = 0;
 

@@ -62,7 +62,7 @@ public class SoundManager : MonoBehaviour {
 
 		Snd_Dodge = Resources.Load("Sounds/Snd_Dodge") as AudioClip;
 		Snd_HitDeath_A = Resources.Load("Sounds/Snd_HitDeath_A") as AudioClip;
-		Snd_HitDeath_B = Resources.Load("Sounds/Snd_HitDeath_A") as AudioClip;
+		Snd_HitDeath_B = Resources.Load("Sounds/Snd_HitDeath_B") as AudioClip;
 		Snd_Jump = Resources.Load("Sounds/Snd_Jump") as AudioClip;
 		Snd_Stumble = Resources.Load("Sounds/Snd_Stumble") as AudioClip;
 		Snd_Count = Resources.Load("Sounds/Snd_Count") as AudioClip;
@@ -142,9 +142,8 @@ public class SoundManager : MonoBehaviour {
 
 		if(!SoundDisabled) {
 
-			// Random.Range with ints excludes the upper bound, so this yields 0 or 1 and the
-			// comparison is never true.
-			if(Random.Range(0, 2) > 1)
+			// Random.Range with ints excludes the upper bound, so this yields 0 or 1, one clip each.
+			if(Random.Range(0, 2) > 0)
 				AS_Player.PlayOneShot(Snd_HitDeath_A);
 			else 
 				AS_Player.PlayOneShot(Snd_HitDeath_B);
@@ -186,12 +185,12 @@ public class SoundManager : MonoBehaviour {
 	
 
 	/// <summary>
-	/// Stopping is also skipped while sound is disabled, so a counter started earlier keeps looping
-	/// if sound is disabled mid-count.
+	/// Stopping is not skipped while sound is disabled, so a counter started earlier stops even if
+	/// sound is disabled mid-count.
 	/// </summary>
 	public void Play_CounterSound(bool Play) {
 
-		if(!SoundDisabled) {
+		if(!SoundDisabled || !Play) {
 			if (Play) {
 				AS_Counter.loop = true;
 				AS_Counter.pitch = 2.5f;
