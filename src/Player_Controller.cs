@@ -264,8 +264,7 @@ public class Player_Controller : MyLoader
 		if(IsPlayerAlive == false)
 			return;
 		
-		if(!IsGameRunningOnMobile)
-			KeyInput_Func();
+		KeyInput_Func();
 		CheckLane();
 		MoveForward();
 	
@@ -968,7 +967,7 @@ public class Player_Controller : MyLoader
 				ActiveInput = false;
 			}			
 		}
-		else
+		else if(ActiveInput)
 		{
 			DirectInput = DirectionInput.Null;
 		}		

@@ -86,6 +86,11 @@ public class RunTests : RunnerTest
 		Assert.InRange(Land(), 1.5f, 1.8f);		// about 8.35^2 / (2 * 20)
 		Engine.Step();
 		Assert.True(Runner.CharController.isGrounded);
+		Runner.FreezeAndShowCameraRotation();	// off the jump clip a plain jump, not lost to the key read
+		Engine.Step();
+		Assert.True(Runner.isJump);
+		Land();
+		Engine.Step();
 
 		while (!PowerUp_Manager.Instance.TurboActive)
 			Pick("Power_Set");	// a power-up of a random kind
