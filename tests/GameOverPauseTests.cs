@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11 and 12: the game-over screen and its buttons; pause, resume and home.</summary>
+/// <summary>The game-over screen and its buttons; pause, resume and home.</summary>
 public class GameOverPauseTests : RunnerTest
 {
 	GameOver_Controller Over { get { return GameOver_Controller.Instance; } }

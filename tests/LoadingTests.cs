@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 and 2: the loader chain from the start, and the licence notice it ends at.</summary>
+/// <summary>The loader chain from the start, and the licence notice it ends at.</summary>
 public class LoadingTests : SceneTest
 {
 	[Fact]

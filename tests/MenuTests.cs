@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3, 4 and 5: the main menu, the runners, and the first play.</summary>
+/// <summary>The main menu, the runners, and the first play.</summary>
 public class MenuTests : SceneTest
 {
 	static MainUI_Controller Menu { get { return MainUI_Controller.Instance; } }

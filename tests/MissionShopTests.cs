@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13, 14 and 15: missions and the daily mission, the shop, and free coins.</summary>
+/// <summary>Missions and the daily mission, the shop, and free coins.</summary>
 public class MissionShopTests : SceneTest
 {
 	static MainUI_Controller Menu { get { return MainUI_Controller.Instance; } }

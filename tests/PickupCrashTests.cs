@@ -39,7 +39,7 @@ public abstract class RunnerTest : SceneTest
 	protected Animation Model { get { return Player.PlayerSet[Player.Player_Index].GetComponent<Animation>(); } }
 }
 
-/// <summary>Jobs 9 and 10: pickups, power-ups, crash, stumble, restart chance and continue.</summary>
+/// <summary>Pickups, power-ups, crash, stumble, restart chance and continue.</summary>
 public class PickupCrashTests : RunnerTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 6 and 7: the run, and steering it by keys and swipes.</summary>
+/// <summary>The run, and steering it by keys and swipes.</summary>
 public class RunTests : RunnerTest
 {
 	static Player_Controller Runner { get { return Player_Controller.Instance; } }

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 16 to 19: the quit dialog on Escape, saved totals with their encoded copies and the
+/// The quit dialog on Escape, saved totals with their encoded copies and the
 /// health-kit reward, ads and promos, and the callbacks the native side invokes.
 /// </summary>
 public class ServicesTests : SceneTest

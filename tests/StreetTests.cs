@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 8: the street of track pieces, obstacle groups, their items and vehicles.</summary>
+/// <summary>The street of track pieces, obstacle groups, their items and vehicles.</summary>
 public class StreetTests : SceneTest
 {
 	static float RunnerZ { get { return Player_Controller.Instance.transform.position.z; } }

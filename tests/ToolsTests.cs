@@ -4,7 +4,7 @@ using UnityEngine;
 using TalsaTo;
 using Xunit;
 
-/// <summary>Job 20: the pattern data tool, on the working folder's copy of ArrayData.txt.</summary>
+/// <summary>The pattern data tool, on the working folder's copy of ArrayData.txt.</summary>
 public class PatternToolTests : SceneTest
 {
 	const string File_ArrayData = "Assets/Resources/SCCache/ArrayData.txt";
@@ -74,7 +74,7 @@ public class SCTriggerCount : MonoBehaviour
 	void OnSCTriggerEnter() { Entered++; }
 }
 
-/// <summary>Job 21: the rectangle and sphere trigger shapes and their gizmo outlines.</summary>
+/// <summary>The rectangle and sphere trigger shapes and their gizmo outlines.</summary>
 public class TriggerShapeTests : ComponentTest
 {
 	/// <summary>Walks the target out, in, in, out, in around the area at (10,0,20); counts entries.</summary>

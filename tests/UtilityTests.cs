@@ -14,7 +14,7 @@ public class SwipeLog : MonoBehaviour
 	void TouchReset() { Calls.Add("Reset"); }
 }
 
-/// <summary>Job 22: the utility components a scene places alone, each in a fresh scene.</summary>
+/// <summary>The utility components a scene places alone, each in a fresh scene.</summary>
 public class UtilityTests : ComponentTest
 {
 	static void AssertAims(Transform t, Vector3 point)
@@ -247,7 +247,7 @@ public class UtilityTests : ComponentTest
 	}
 }
 
-/// <summary>Job 22: the utility components that work on the loaded game.</summary>
+/// <summary>The utility components that work on the loaded game.</summary>
 public class GameUtilityTests : SceneTest
 {
 	[Fact]
