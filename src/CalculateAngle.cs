@@ -4,25 +4,25 @@ using UnityEngine;
 public class CalculateAngle : MonoBehaviour 
 {
 	/// <summary>
-	/// Gives the elevation in degrees from form to to using only x and y. Equal x values divide by
+	/// Gives the elevation in degrees from point from to point to using only x and y. Equal x values divide by
 	/// zero, and Atan of an infinite ratio comes out as ±90.
 	/// </summary>
-	public static float GetAngle( Vector3 form, Vector3 to)
+	public static float GetAngle( Vector3 from, Vector3 to)
 	{
 		Vector3 v = Vector3.zero;
 		v.x = to.x; //set x of target.
-		v.y = form.y; // set y of origin
+		v.y = from.y; // set y of origin
 		float h = to.y - v.y;
-		float w = v.x - form.x;
+		float w = v.x - from.x;
 		float ratio = h / w;
 		// last, return the angle
 		return RadToDegree(Mathf.Atan( ratio ));		
 	}
 	
-	public static	float	RadToDegree(float radius)
+	public static	float	RadToDegree(float radians)
 	{
 		// Works in radians. For example, pi/4 gives 45.
-		float	degree = radius * 180.0f / 3.14159265f;
+		float	degree = radians * 180.0f / 3.14159265f;
 		return	degree;
 	}
 

@@ -55,9 +55,9 @@ public class FreeCoinPopUp : MonoBehaviour {
         SoundManager.Instance.Play_ButtonClickSound();
         // Draws 0 to 19. Values 11 to 14 fall to the default of 250, so 250 comes up 5 times in
         // 20, and 500 comes up 3 times in 20.
-        int rewardAmount = Random.Range(0, 20);
+        int rewardRoll = Random.Range(0, 20);
 
-        switch (rewardAmount)
+        switch (rewardRoll)
         {
             case 0: rewardCoin = 200;
                 break;

@@ -48,13 +48,13 @@ public class GameLoader : MyLoader {
 		yield return new WaitForSeconds(1f);
 		// Shows a different tip each launch by storing the next index; out of range wraps to 0,
 		// though an empty list would still fail on access.
-		int index = PlayerPrefs.GetInt(Key_Index, 0);
-		if(index > TipPanelList.Count - 1) {
-			index = 0;	
+		int tipIndex = PlayerPrefs.GetInt(Key_Index, 0);
+		if(tipIndex > TipPanelList.Count - 1) {
+			tipIndex = 0;	
 		}
 
-		PlayerPrefs.SetInt(Key_Index, index + 1);
-		TipPanelList[index].Opacity = 1;
+		PlayerPrefs.SetInt(Key_Index, tipIndex + 1);
+		TipPanelList[tipIndex].Opacity = 1;
 	}
 
 

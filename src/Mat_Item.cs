@@ -88,14 +88,14 @@ public class Mat_Item : MonoBehaviour {
 				uv[uvIndex++] = Uvs;
 			
 			boneIndex++;
-		    MeshRenderer cMesh = (MeshRenderer)(((MeshFilter) mf).gameObject.GetComponent(typeof(MeshRenderer)));
-		    if (cMesh)
+		    MeshRenderer meshRenderer = (MeshRenderer)(mf.gameObject.GetComponent(typeof(MeshRenderer)));
+		    if (meshRenderer)
 		    {
 		        // Source renderers are hidden, not removed, since their transforms serve as the
 		        // bones. This object's own renderer is removed: it may hold only one renderer.
-		        cMesh.enabled = false;
-		        if (cMesh.gameObject == gameObject)
-		            DestroyImmediate(cMesh);
+		        meshRenderer.enabled = false;
+		        if (meshRenderer.gameObject == gameObject)
+		            DestroyImmediate(meshRenderer);
 		    }
 		}
 		

@@ -65,10 +65,10 @@ public class ObjectNode : MonoBehaviour
 	{
 		if (ObstacleController == null)
 		{
-			GameObject	ParentTerrainPrefabObject	= Utils.FindParentByTag (transform, "ObstaclePrefab");
-			if (ParentTerrainPrefabObject != null)
+			GameObject	ParentObstaclePrefabObject	= Utils.FindParentByTag (transform, "ObstaclePrefab");
+			if (ParentObstaclePrefabObject != null)
 			{
-				ObstacleController = ParentTerrainPrefabObject.GetComponent<ObstaclePrefab_Controller> ();
+				ObstacleController = ParentObstaclePrefabObject.GetComponent<ObstaclePrefab_Controller> ();
 			}
 		}	
 	}

@@ -34,7 +34,7 @@ public class PatternManager : MonoBehaviour {
 			// File format: each line is one pattern, and each cell is "ItemIndex^RepeatCount/".
 			// Blank lines are dropped by RemoveEmptyEntries.
 			char [] LineSeparator = new char[] { '\r', '\n' };
-			char [] EmtySpaceSeparator = new char [] {'/'};
+			char [] CellSeparator = new char [] {'/'};
 			char [] DataSeparator = new char [] {'^'};
 
 			string [] Each_LineItems;
@@ -43,7 +43,7 @@ public class PatternManager : MonoBehaviour {
 			
 			Each_LineItems = ArrayData.text.Split(LineSeparator, System.StringSplitOptions.RemoveEmptyEntries);
 			
-			Pat_LineItems = Each_LineItems[0].Split(EmtySpaceSeparator, System.StringSplitOptions.RemoveEmptyEntries);
+			Pat_LineItems = Each_LineItems[0].Split(CellSeparator, System.StringSplitOptions.RemoveEmptyEntries);
 			
 			// The row count comes from the first line, so every line must have at least that many
 			// cells or the indexing below throws.
@@ -54,7 +54,7 @@ public class PatternManager : MonoBehaviour {
 			PatternArray = new PatternData[Pat_Row, Pat_Col];
 			
 			for (int i = 0; i < Pat_Col; i++) {
-				Pat_LineItems = Each_LineItems[i].Split(EmtySpaceSeparator, System.StringSplitOptions.RemoveEmptyEntries);
+				Pat_LineItems = Each_LineItems[i].Split(CellSeparator, System.StringSplitOptions.RemoveEmptyEntries);
 				for (int e = 0; e < Pat_Row; e++) {
 					Each_DataItems = Pat_LineItems[e].Split(DataSeparator, System.StringSplitOptions.RemoveEmptyEntries);
 					PatternArray[e,i].ItemIndex = int.Parse(Each_DataItems[0]);

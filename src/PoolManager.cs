@@ -125,7 +125,7 @@ public class PoolManager : MonoBehaviour {
 		TextAsset ArrayData = Resources.Load("SCCache/ArrayData", typeof(TextAsset)) as TextAsset;
 		if(ArrayData){
 			char [] LineSeparator = new char[] { '\r', '\n' };
-			char [] EmtySpaceSeparator = new char [] {'/'};
+			char [] CellSeparator = new char [] {'/'};
 			char [] DataSeparator = new char [] {'^'};
 			
 			string [] Each_LineItems;
@@ -134,7 +134,7 @@ public class PoolManager : MonoBehaviour {
 			
 			Each_LineItems = ArrayData.text.Split(LineSeparator, System.StringSplitOptions.RemoveEmptyEntries);
 			
-			Pat_LineItems = Each_LineItems[0].Split(EmtySpaceSeparator, System.StringSplitOptions.RemoveEmptyEntries);
+			Pat_LineItems = Each_LineItems[0].Split(CellSeparator, System.StringSplitOptions.RemoveEmptyEntries);
 			
 			Pattern_Size = Pat_LineItems.Length;
 			Pattern_Count = Each_LineItems.Length;
@@ -142,7 +142,7 @@ public class PoolManager : MonoBehaviour {
 			PatternArray = new PatternManager.PatternData[Pattern_Size, Pattern_Count];
 			
 			for (int i = 0; i < Pattern_Count; i++) {
-				Pat_LineItems = Each_LineItems[i].Split(EmtySpaceSeparator, System.StringSplitOptions.RemoveEmptyEntries);
+				Pat_LineItems = Each_LineItems[i].Split(CellSeparator, System.StringSplitOptions.RemoveEmptyEntries);
 				for (int e = 0; e < Pattern_Size; e++) {
 					Each_DataItems = Pat_LineItems[e].Split(DataSeparator, System.StringSplitOptions.RemoveEmptyEntries);
 					PatternArray[e,i].ItemIndex = int.Parse(Each_DataItems[0]);

@@ -5,12 +5,12 @@ public class TriggerMove : MonoBehaviour
 	void OnTriggerEnter (Collider Target)
 	{
 		Debug.Log ("OnTriggerEnter: " + Target.gameObject.tag);
-		DynamicLocomotive_Controller tmpC = transform.parent.GetComponent<DynamicLocomotive_Controller>();
-		if (tmpC != null)
+		DynamicLocomotive_Controller locomotive = transform.parent.GetComponent<DynamicLocomotive_Controller>();
+		if (locomotive != null)
 		{
 			
 			Debug.Log("parentController");
-			tmpC.LocomotiveActivated = true;
+			locomotive.LocomotiveActivated = true;
 		}
 	}
 }
