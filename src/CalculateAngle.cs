@@ -22,8 +22,7 @@ public class CalculateAngle : MonoBehaviour
 	public static	float	RadToDegree(float radians)
 	{
 		// Works in radians. For example, pi/4 gives 45.
-		float	degree = radians * 180.0f / 3.14159265f;
-		return	degree;
+		return	radians * 180.0f / 3.14159265f;
 	}
 
 }

@@ -66,9 +66,9 @@ public class Camera_Controller : MonoBehaviour {
             posCamera.z = Mathf.Lerp(posCamera.z,target.position.z + distance, Player_Controller.Instance.MoveSpeed);
             transform.position = posCamera;
             angleCam.x = angle;
-            angleCam.y = Mathf.Lerp(angleCam.y, 0f, 1.0f*Time.deltaTime);
+            angleCam.y = Mathf.Lerp(angleCam.y, 0f, Time.deltaTime);
             angleCam.z = transform.eulerAngles.z;
-            transform.eulerAngles= Vector3.Lerp(transform.eulerAngles, angleCam, 1.0f*Time.deltaTime);
+            transform.eulerAngles= Vector3.Lerp(transform.eulerAngles, angleCam, Time.deltaTime);
         }
     }
 
@@ -80,10 +80,9 @@ public class Camera_Controller : MonoBehaviour {
         IsShakeInitiated = false;
         LookPlayerOnDead = false;
 
-        Vector3 pos = InitialPosition;
         posCamera.x =0;
         posCamera.y = height;
-        posCamera.z = pos.z;
+        posCamera.z = InitialPosition.z;
         transform.position = posCamera;
         angleCam.x= angle;
         angleCam.y =transform.eulerAngles.y;
@@ -115,7 +114,7 @@ public class Camera_Controller : MonoBehaviour {
         Vector3 pos = Vector3.zero;
         while(count<=0.25f)
         {
-            count += 1*Time.smoothDeltaTime;
+            count += Time.smoothDeltaTime;
             // The offset builds on the current x, so the jitter can drift; posCamera restores x
             // afterwards.
             pos.x=transform.position.x+Random.Range(-0.1f, 0.1f);

@@ -99,7 +99,7 @@ public class DynamicLocomotive_Controller : MonoBehaviour
 			}
 			Vector3	pos = DynamicLocoObject.position;
 			pos.z += 70.0f - playerSpeed;
-			DynamicLocoObject.transform.position = pos;
+			DynamicLocoObject.position = pos;
 			DynamicLocoObject.gameObject.SetActive(true);			
 		}
 
@@ -150,22 +150,22 @@ public class DynamicLocomotive_Controller : MonoBehaviour
 					}
 					if (m_MoveDirection == MoveDir.Forward)
 					{
-						DynamicLocoObject.transform.Translate
+						DynamicLocoObject.Translate
 							(Vector3.forward * (Time.deltaTime * LocoMoveSpeed));
 					}
 					else if (m_MoveDirection == MoveDir.Backward)
 					{
-						DynamicLocoObject.transform.Translate
+						DynamicLocoObject.Translate
 							(-Vector3.forward * Time.deltaTime * LocoMoveSpeed);
 					}
 					else if (m_MoveDirection == MoveDir.Left)
 					{
-						DynamicLocoObject.transform.Translate
+						DynamicLocoObject.Translate
 							(Vector3.left * Time.deltaTime * LocoMoveSpeed);
 					}
 					else if (m_MoveDirection == MoveDir.Right)
 					{	
-						DynamicLocoObject.transform.Translate
+						DynamicLocoObject.Translate
 							(Vector3.right * Time.deltaTime * LocoMoveSpeed);
 					}
 				}

@@ -39,7 +39,7 @@ public class DynamicMeshHandler : MonoBehaviour {
 
 		// AddComponent returns null if a MeshFilter already exists, which is why the lookup below
 		// uses GetComponent.
-		obj.gameObject.AddComponent<MeshFilter>();
+		obj.AddComponent<MeshFilter>();
 		 
 		// magic begins here
 		obj.transform.GetComponent<MeshFilter> ().mesh = new Mesh ();

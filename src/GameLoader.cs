@@ -44,7 +44,7 @@ public class GameLoader : MyLoader {
 	}
 	
 	
-	System.Collections.IEnumerator ShowTips() {
+	IEnumerator ShowTips() {
 		yield return new WaitForSeconds(1f);
 		// Shows a different tip each launch by storing the next index; out of range wraps to 0,
 		// though an empty list would still fail on access.
@@ -60,7 +60,7 @@ public class GameLoader : MyLoader {
 
 
 	// Function to Load only necessary game objects to start the Game
-	System.Collections.IEnumerator LoadObject () {
+	IEnumerator LoadObject () {
 
 
 		// Each pass activates the current loader and only advances once it reports loaded,

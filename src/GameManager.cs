@@ -193,7 +193,7 @@ public class GameManager : MyLoader
 		if(IsPlayerRunning == true)
 		{
 			UpdateScoreCount ();
-			DistanceTravelled += Time.deltaTime * 1;
+			DistanceTravelled += Time.deltaTime;
 		}
 
 	}
@@ -342,7 +342,7 @@ public class GameManager : MyLoader
 		// Zero-padded to six digits, so 123 becomes "000123".
 		Score_String =  string.Format("{0:D6}",Score_Local);
 
-			if(((Behaviour) Mgr_Missions.Instance).enabled )
+			if(Mgr_Missions.Instance.enabled )
 		Mgr_Missions.Instance.UpdateScoreCount ();
 	}
 
@@ -591,8 +591,7 @@ public class GameManager : MyLoader
 	{
 		// Coins count 24 points each and stars 240. For example, score 500 with 3 coins and 2
 		// stars gives 500 + 23*24 = 1052.
-		int Ret = Score_Local + ((Coins_Local + (Stars_Local * 10)) * Coins_Multiplier_For_Score);
-		return Ret;
+		return Score_Local + ((Coins_Local + (Stars_Local * 10)) * Coins_Multiplier_For_Score);
 	}
 
 	public float UpdateFloatScore(float FloatScore)
@@ -603,8 +602,7 @@ public class GameManager : MyLoader
 
 	public int FloatToIntByTen(float Value)
 	{
-		int Ret = (int)(Value * 10);
-		return Ret;
+		return (int)(Value * 10);
 	}
 
 	IEnumerator ResumeGameByTicks()

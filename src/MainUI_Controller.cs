@@ -169,16 +169,13 @@ public class MainUI_Controller : MonoBehaviour {
         {
             SoundManager.Instance.Play_CounterSound(true);
         }
-        int Coins_Local = 0;        
-        // Each step adds about deltaTime/0.5 of what is left, rounded up to at least 1, so the
-        // count converges in roughly half a second.
+        // Each step adds about deltaTime/0.5 of what is left, rounded up to at least 1, so what is
+        // left falls by about 86% a second.
         while (Coins_Local_Earned > 0)
         {
             Inc_Values = UpdateIncrimentValues(Coins_Local_Earned);
             TotalCoin += Inc_Values[0];
             Coins_Local_Earned -= Inc_Values[0];
-
-            Coins_Local += Inc_Values[0];
             yield return new WaitForSeconds(0.01f);
         }
         SoundManager.Instance.Play_CounterSound(false);
@@ -213,7 +210,7 @@ public class MainUI_Controller : MonoBehaviour {
 			if (System.DateTime.Now.Hour != PlayerPrefs.GetInt (Key_Hour, -1))
 				CurMin -= 60;
 			// Shows minutes left and 60 minus the current second.
-			WaitButton.Text = string.Format("{0}{1}:{2}",string.Empty,CurMin, 60 - System.DateTime.Now.Second);
+			WaitButton.Text = string.Format("{0}:{1}",CurMin, 60 - System.DateTime.Now.Second);
 
 			// Leaving the main menu ends the countdown without re-enabling the button; reopening
 			// the menu runs the check again.

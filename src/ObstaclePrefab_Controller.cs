@@ -68,13 +68,13 @@ public class ObstaclePrefab_Controller : MonoBehaviour
 					}
 					else
 					{
-						Vector3	childPos = childTransform.transform.position;
+						Vector3	childPos = childTransform.position;
 						// Any nonzero x is mirrored. Because positions keep their last value, a
 						// later even roll flips the layout back.
 						if (Mathf.Abs (childPos.x) > 0.0f)
 						{
 							childPos.x = childPos.x * -1.0f;
-							childTransform.transform.position = childPos;
+							childTransform.position = childPos;
 						}
 					}
 				}
@@ -97,11 +97,11 @@ public class ObstaclePrefab_Controller : MonoBehaviour
 		{
 			Transform	childTransform = parent.GetChild (J);
 			
-			Vector3		childPos = childTransform.transform.position;
+			Vector3		childPos = childTransform.position;
 			if (Mathf.Abs (childPos.x) > 0.0f)
 			{
 				childPos.x = childPos.x * -1.0f;
-				childTransform.transform.position = childPos;
+				childTransform.position = childPos;
 			}
 		}
 	}

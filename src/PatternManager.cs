@@ -77,7 +77,7 @@ public class PatternManager : MonoBehaviour {
 			for (int i = 0; i < Pat_Col; i++) {
 				for (int e = 0; e < Pat_Row; e++) {
 					if(WriteDummy){
-						CurrentData += 0+"^"+1+"/";
+						CurrentData += "0^1/";
 					}else{
 						CurrentData += PatternArray[e,i].ItemIndex +"^"+PatternArray[e,i].RepeatCount+"/";
 					}

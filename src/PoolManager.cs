@@ -111,7 +111,7 @@ public class PoolManager : MonoBehaviour {
 		PrefabsQueueList.Clear();
 		
 		for (int i = 0; i < PrefabCollection.Count; i++) {
-			Destroy(PrefabCollection[i].gameObject);
+			Destroy(PrefabCollection[i]);
 		}
 		// One pattern line is picked at random per reset, and every piece is then drawn from that
 		// line.
@@ -223,7 +223,7 @@ public class PoolManager : MonoBehaviour {
 			if(PrefabCollection[i].activeSelf == false && PrefabCollection[i].name == IndexToName(PrefabIndex)){
 				PrefabCollection[i].transform.position = ActivatePos;
 				PrefabCollection[i].SetActive(true);
-				LastActivatedPrefab = PrefabCollection[i].gameObject;
+				LastActivatedPrefab = PrefabCollection[i];
 				
 				PrefabsQueueList.Add(LastActivatedPrefab);
 				break;

@@ -30,8 +30,7 @@ public class SC_FPSCounter : MonoBehaviour {
 			float fps = accum/frames;
 			
 			if(guiText){
-				string format = System.String.Format("{0:F2} FPS",fps);
-				guiText.text = format;
+				guiText.text = System.String.Format("{0:F2} FPS",fps);
 				
 				// Below 10 shows red, from 10 up to 24 shows green, and otherwise TextColor is
 				// used.

@@ -13,8 +13,8 @@ public class Utils
 		// order.
 		if(target.name == withName) return target;
 
-		for (int i = 0; i < target.transform.childCount; ++i) {
-			Transform result = FindChildByName(target.transform.GetChild(i), withName);
+		for (int i = 0; i < target.childCount; ++i) {
+			Transform result = FindChildByName(target.GetChild(i), withName);
 
 			if(result != null) {
 				return result;
@@ -30,8 +30,8 @@ public class Utils
 	public static Transform FindChildByTag(Transform target, string withTag) {
 		if(target.tag == withTag) return target;
 		
-		for (int i = 0; i < target.transform.childCount; ++i) {
-			Transform result = FindChildByTag(target.transform.GetChild(i), withTag);
+		for (int i = 0; i < target.childCount; ++i) {
+			Transform result = FindChildByTag(target.GetChild(i), withTag);
 			
 			if(result != null) {
 				return result;

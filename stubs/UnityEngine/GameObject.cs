@@ -31,7 +31,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return transformField; } }
-        public GameObject gameObject { get { return this; } }
 
         public bool activeSelf { get { return activeSelfField; } }
         public bool activeInHierarchy
