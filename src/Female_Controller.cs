@@ -94,7 +94,7 @@ public class Female_Controller : MonoBehaviour
 	public void Reset_SO()
 	{
 		// Reset_SO places the chaser at the visible z and leaves State as it is.
-		transform.localPosition 	= new Vector3(0.0f,-1.0f,-2.0f);
+		transform.localPosition 	= new Vector3(0.0f,-1.0f,Visible_Z);
 		transform.eulerAngles		= new Vector3(0.0f,0.0f,0.0f);
 	}
 	

@@ -109,7 +109,7 @@ public class GameOver_Controller : MonoBehaviour
         int TotalStar = Stars_Total + Stars_Local_Earned;
         // Each coin adds 24 points and each star counts as 5 coins. Example: 10 coins and 2 stars
         // add (10 + 10) * 24 = 480.
-        int CurrentScore = Score_Local + (Coins_Local_Earned + (5 * Stars_Local_Earned)) * 24;
+        int CurrentScore = Score_Local + (Coins_Local_Earned + (5 * Stars_Local_Earned)) * GameManager.Coins_Multiplier_For_Score;
 
         GameManager.Instance.SetCoinCount(TotalCoin);
         GameManager.Instance.SetStarCount(TotalStar);
@@ -343,7 +343,7 @@ public class GameOver_Controller : MonoBehaviour
 
         values[0] = IncCoin;
         values[1] = IncStar;
-        values[2] = (values[0] + (5 * values[1])) * 24;
+        values[2] = (values[0] + (5 * values[1])) * GameManager.Coins_Multiplier_For_Score;
 
         return values;
     }

@@ -332,10 +332,10 @@ public class Player_Controller : MyLoader
 				PositionStand = Position.Move_Left2_Stop;
 			}
 			
-			// Lerp moves 7 * deltaTime of the remaining gap each frame. At 60 fps that is about
+			// Lerp moves steeringSpeed (7) * deltaTime of the remaining gap each frame. At 60 fps that is about
 			// 11% per frame, so the runner only ever approaches the lane. The threshold check
 			// above is what ends the move state.
-			transform.position 		= Vector3.Lerp(transform.position,new Vector3(Player_Left_2,transform.position.y,transform.position.z),7 * Time.deltaTime);	
+			transform.position 		= Vector3.Lerp(transform.position,new Vector3(Player_Left_2,transform.position.y,transform.position.z),steeringSpeed * Time.deltaTime);	
 			break;
 			
 			
@@ -366,7 +366,7 @@ public class Player_Controller : MyLoader
 				PositionStand = Position.Move_Left1_Stop;
 			}
 			
-			transform.position 		= Vector3.Lerp(transform.position,new Vector3(Player_Left_1,transform.position.y,transform.position.z),7 * Time.deltaTime);
+			transform.position 		= Vector3.Lerp(transform.position,new Vector3(Player_Left_1,transform.position.y,transform.position.z),steeringSpeed * Time.deltaTime);
 			break;
 		
 			
@@ -393,7 +393,7 @@ public class Player_Controller : MyLoader
 				PositionStand = Position.Move_Centre_Stop;
 			}
 			
-			transform.position 		= Vector3.Lerp(transform.position,new Vector3(Player_Centre,transform.position.y,transform.position.z),7 * Time.deltaTime);
+			transform.position 		= Vector3.Lerp(transform.position,new Vector3(Player_Centre,transform.position.y,transform.position.z),steeringSpeed * Time.deltaTime);
 			break;
 		
 			
@@ -418,7 +418,7 @@ public class Player_Controller : MyLoader
 				PositionStand = Position.Move_Right1_Stop;
 			}
 			
-			transform.position 		= Vector3.Lerp(transform.position,new Vector3(Player_Right_1,transform.position.y,transform.position.z),7 * Time.deltaTime);
+			transform.position 		= Vector3.Lerp(transform.position,new Vector3(Player_Right_1,transform.position.y,transform.position.z),steeringSpeed * Time.deltaTime);
 			break;
 		
 			
@@ -434,7 +434,7 @@ public class Player_Controller : MyLoader
 				PositionStand = Position.Move_Right2_Stop;
 			}
 			
-			transform.position 		= Vector3.Lerp(transform.position,new Vector3(Player_Right_2,transform.position.y,transform.position.z),7 * Time.deltaTime);
+			transform.position 		= Vector3.Lerp(transform.position,new Vector3(Player_Right_2,transform.position.y,transform.position.z),steeringSpeed * Time.deltaTime);
 			break;
 			
 			default:
