@@ -42,13 +42,13 @@ public class PoolManager : MonoBehaviour {
 	void Update () {
 		// While the runner runs, the track is topped up ahead and recycled behind.
 		if(GameManager.Instance.IsPlayerRunning){
-			StartCoroutine(PoolNextObstaclePrefab());
+			StartCoroutine(PoolNextTrackPrefab());
 		}
 	}
 	private void CreateInitialTrackSet(){
-		StartCoroutine(PoolNextObstaclePrefab());
+		StartCoroutine(PoolNextTrackPrefab());
 	}
-	public IEnumerator PoolNextObstaclePrefab(){				// Pool Prefabs according to the queue list
+	public IEnumerator PoolNextTrackPrefab(){				// Pool Prefabs according to the queue list
 		// Old pieces are dropped only once the queue has grown past the limit.
 		if(PrefabsQueueList.Count > MAX_PREFAB_QUEUE){
 			DestroyOldPrefabs();
@@ -66,7 +66,7 @@ public class PoolManager : MonoBehaviour {
 	private Vector3 Pos_NextPool;
 	
 	private List<GameObject> PrefabsQueueList;
-	private float OBSTACLE_DESTROY_OFFSET = 50;
+	private float TRACK_DESTROY_OFFSET = 50;
 	
 	private void DestroyOldPrefabs(){
 		if(!GameManager.Instance.IsPlayerRunning){
@@ -78,7 +78,7 @@ public class PoolManager : MonoBehaviour {
 		for (int i = 0; i < PrefabsQueueList.Count; i++) {
 			// The queue is in placement order along z, so the scan stops at the first piece not
 			// yet 50 units behind the player.
-			if(PrefabsQueueList[i].transform.position.z < PlayerPosition.z - OBSTACLE_DESTROY_OFFSET){
+			if(PrefabsQueueList[i].transform.position.z < PlayerPosition.z - TRACK_DESTROY_OFFSET){
 				PrefabsQueueList[i].SetActive(false);
 				PrefabsQueueList.RemoveAt(i);
 				// Steps back so the element shifted into slot i is not skipped.
