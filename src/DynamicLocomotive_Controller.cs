@@ -34,7 +34,7 @@ public class DynamicLocomotive_Controller : MonoBehaviour
 
 	/// <summary>
 	/// Each enable reads the runner's current speed and restarts the polling coroutine with
-	/// activation cleared, so a recycled instance starts over.
+	/// activation cleared, so a recycled instance waits for its trigger again.
 	/// </summary>
 	void OnEnable ()
 	{

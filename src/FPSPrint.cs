@@ -12,8 +12,8 @@ public class FPSPrint : MonoBehaviour
         StartCoroutine(FPS());
     }
     /// <summary>
-    /// Counts frames over roughly frequency seconds of real time, e.g. 30 frames in 0.5 s gives 60;
-    /// unscaled time keeps it right under Time.timeScale changes.
+    /// Counts frames over frequency seconds of game time and divides by the real time that passed,
+    /// e.g. 30 frames in 0.5 s gives 60, so the figure stays right under Time.timeScale changes.
     /// </summary>
     private IEnumerator FPS()
     {

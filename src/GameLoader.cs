@@ -98,8 +98,8 @@ public class GameLoader : MyLoader {
 
 
 		yield return new WaitForSeconds(0.5f);
-		// Restarts itself by name instead of looping, so OnDisable's StopAllCoroutines also ends
-		// the load chain.
+		// Restarts itself by name instead of looping; OnDisable's StopAllCoroutines ends the load
+		// chain.
 		StartCoroutine("LoadObject");
 	}
 

@@ -234,8 +234,7 @@ public class GameManager : MyLoader
 		if(IsGamePaused == true)
 		{
 			ShowHide_PauseUI(false);
-			// Started by name so that StopAllCoroutines in GoHome and StartOverReset can cancel a
-			// countdown in progress.
+			// StopAllCoroutines in GoHome and StartOverReset cancels a countdown in progress.
 			StartCoroutine ("ResumeGameByTicks");
 		}
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Game-over screen. Totals and the high score are saved as soon as the run ends, and only
-/// afterwards does it animate the on-screen tallies, counting down from the amounts earned.
+/// afterwards does it animate the on-screen tallies, counting up as the amounts earned drain.
 /// </summary>
 public class GameOver_Controller : MonoBehaviour
 {

@@ -24,7 +24,7 @@ public class MusicManager : MyLoader {
 
 
 
-	// we use Awake instead Start so that Score can reference Instance in its Start
+	// we use Awake instead Start so that other scripts can reference Instance in their Start
 	void Awake() {
 		
 		// Make myself as Instance's Global reference

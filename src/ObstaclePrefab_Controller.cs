@@ -43,7 +43,7 @@ public class ObstaclePrefab_Controller : MonoBehaviour
 			// A roll from 1 to 10 mirrors the layout when it is even, which happens half the time.
 			int randVal = Random.Range (1, 11);
 			
-			// Children under grouping tags have their own children mirrored. Every other child is
+			// Children under grouping tags have their own children mirrored. Any other child is
 			// mirrored directly by negating its world x.
 			if (randVal % 2 == 0)
 			{

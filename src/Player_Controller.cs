@@ -650,7 +650,7 @@ public class Player_Controller : MyLoader
 	{
 		FreezeTime = true;
 		// Time is slowed to 0.3 here. Calcuations raises it back to 1 gradually, and QuickGround
-		// or a lane change can end it early.
+		// can end it early.
 		Time.timeScale = 0.3f;
 		
 		if(mPlayerProps.JumpZapFx)

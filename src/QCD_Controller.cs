@@ -128,7 +128,7 @@ public class QCD_Controller : MonoBehaviour
         Cancel_Click_Count();
     }
 
-    public void OnClick_Yes()          // Quit Game / Go Home
+    public void OnClick_Yes()          // Quit Game
     {
         SoundManager.Instance.Play_ButtonClickSound();
         Application.Quit();

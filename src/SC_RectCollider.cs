@@ -69,7 +69,7 @@ public class SC_RectCollider : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Calculates the collider data based on the cube size, position and the orientation plane.
+	/// Calculates the collider data based on the rectangle size, position and the orientation plane.
 	/// </summary>
 	private void CalculateColliderData(){
 		// The offset is added in world space and is not rotated with the object.

@@ -101,8 +101,8 @@ public class SoundManager : MonoBehaviour {
 
 
 	/// <summary>
-	/// The pitch climbs 0.1 per call even when sound is disabled, e.g. from 1.0 it reaches 3.0
-	/// after 20 calls, then stops; ResetCoinPitch returns it to 1.
+	/// With UpdatePitch the pitch climbs 0.1 per call even when sound is disabled, e.g. from 1.0
+	/// it reaches 3.0 after 20 calls, then stops; ResetCoinPitch returns it to 1.
 	/// </summary>
 	public void Play_CoinSound(bool UpdatePitch) {
 
