@@ -5,8 +5,8 @@ using UnityEngine;
 /// target, then dropping back to BendIdle once the target is reached.
 /// </summary>
 public class BendManager : MonoBehaviour {
-	public BendManager.State BendState;
-	private BendManager.State NextState;
+	public State BendState;
+	private State NextState;
 	private int stateIndex;
 	private float LastStateChangeTime;
 	private float NextStateChangeTime;
@@ -76,7 +76,7 @@ public class BendManager : MonoBehaviour {
 	{
 		BendState = NextState;
 		NextState = GetNextState (NextState);
-		if (BendState == BendManager.State.BendIdle) {
+		if (BendState == State.BendIdle) {
 			LastStateChangeTime = Time.time;
 			NextStateChangeTime = LastStateChangeTime + 5F;
 		} else {
@@ -105,22 +105,22 @@ public class BendManager : MonoBehaviour {
 	{
 		switch (BendState) 
 		{
-		case BendManager.State.BendLeft:
+		case State.BendLeft:
 			BendLeft ();
 			break;
-		case BendManager.State.BendRight:
+		case State.BendRight:
 			BendRight ();
 			break;
-		case BendManager.State.BendLeft_SoftCurve:
+		case State.BendLeft_SoftCurve:
 			BendLeft_SoftCurve ();
 			break;
-		case BendManager.State.BendLeft_DeepCurve:
+		case State.BendLeft_DeepCurve:
 			BendLeft_DeepCurve ();
 			break;
-		case BendManager.State.BendRight_SoftCurve:
+		case State.BendRight_SoftCurve:
 			BendRight_SoftCurve ();
 			break;
-		case BendManager.State.BendRight_DeepCurve:
+		case State.BendRight_DeepCurve:
 			BendRight_DeepCurve ();
 			break;
 		}
@@ -144,7 +144,7 @@ public class BendManager : MonoBehaviour {
 		if (GameAttributes.Instance.Bend.x > Val_BLeft) {
 			GameAttributes.Instance.Bend.x -= Time.deltaTime * BendSpeed;
 		} else {
-			BendState = BendManager.State.BendIdle;
+			BendState = State.BendIdle;
 		}
 	}
 
@@ -155,7 +155,7 @@ public class BendManager : MonoBehaviour {
 		} 
 		else 
 		{
-			BendState = BendManager.State.BendIdle;
+			BendState = State.BendIdle;
 		}
 	}
 
@@ -166,7 +166,7 @@ public class BendManager : MonoBehaviour {
 			GameAttributes.Instance.Bend.x = Mathf.MoveTowards (GameAttributes.Instance.Bend.x, Val_BLeftSoftCurve, Time.deltaTime * BendSpeed);
 		} else 
 		{
-			BendState = BendManager.State.BendIdle;
+			BendState = State.BendIdle;
 		}
 	}
 
@@ -177,7 +177,7 @@ public class BendManager : MonoBehaviour {
 			GameAttributes.Instance.Bend.x = Mathf.MoveTowards (GameAttributes.Instance.Bend.x, Val_BRightSoftCurve, Time.deltaTime * BendSpeed);
 		} else 
 		{
-			BendState = BendManager.State.BendIdle;
+			BendState = State.BendIdle;
 		}
 	}
 
@@ -188,7 +188,7 @@ public class BendManager : MonoBehaviour {
 			GameAttributes.Instance.Bend.x -= Time.deltaTime * BendSpeed;
 		} else 
 		{
-			BendState = BendManager.State.BendIdle;
+			BendState = State.BendIdle;
 		}
 	}
 
@@ -199,7 +199,7 @@ public class BendManager : MonoBehaviour {
 			GameAttributes.Instance.Bend.x += Time.deltaTime * BendSpeed;
 		} else 
 		{
-			BendState = BendManager.State.BendIdle;
+			BendState = State.BendIdle;
 		}
 	}
 

@@ -77,7 +77,7 @@ public class FemaleAnimationManager : MonoBehaviour
 		if (animation.IsPlaying(JumpLeft.animation.name))
 		{
 			// A turn clip returns to Run at 65%. The first call only starts the clip.
-			if (animation[JumpLeft.animation.name].normalizedTime > (0.65f))
+			if (animation[JumpLeft.animation.name].normalizedTime > 0.65f)
 			{
 				animationState = Run;
 			}
@@ -93,7 +93,7 @@ public class FemaleAnimationManager : MonoBehaviour
 	{
 		if (animation.IsPlaying(JumpRight.animation.name))
 		{
-			if (animation[JumpRight.animation.name].normalizedTime > (0.65f))
+			if (animation[JumpRight.animation.name].normalizedTime > 0.65f)
 			{
 				animationState = Run;
 			}

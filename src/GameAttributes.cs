@@ -164,11 +164,11 @@ public class GameAttributes :MyLoader
             {
                 if (Bend.x > BendBackUp.x)
                 {
-                    Bend.x -= ((Time.deltaTime) * BendSpeed);
+                    Bend.x -= Time.deltaTime * BendSpeed;
                 }
                 if (Bend.y > BendBackUp.y)
                 {
-                    Bend.y -= ((Time.deltaTime) * BendSpeed);
+                    Bend.y -= Time.deltaTime * BendSpeed;
                 }
                 SetMaterialDistortion(Bend, Distance);
             }

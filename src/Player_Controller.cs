@@ -324,7 +324,7 @@ public class Player_Controller : MyLoader
 			
 			// Coming from the right is the only way into this state, so the gap is x minus the
 			// target. The stop state is set once the runner is within Diff_Check of Player_Left_2.
-			float Diff = transform.position.x-(Player_Left_2);				
+			float Diff = transform.position.x-Player_Left_2;				
 			if(Diff < Diff_Check)
 			{	
 				Direction = Vector3.zero;
@@ -352,11 +352,11 @@ public class Player_Controller : MyLoader
 			// which is under 0.01, so it stops.
 			if(Prev_PositionStand == Position.Move_Centre || Prev_PositionStand == Position.Move_Centre_Stop)
 			{
-				Diff1 = (transform.position.x -(Player_Left_1));
+				Diff1 = transform.position.x -Player_Left_1;
 			}
 			else
 			{
-				Diff1 = ((Player_Left_1) - transform.position.x);
+				Diff1 = Player_Left_1 - transform.position.x;
 			}
 			
 			if(Diff1 < Diff_Check)
@@ -716,7 +716,7 @@ public class Player_Controller : MyLoader
 	
 	
 	//Public so that raycast collisions can kill the player
-	public void KillPlayer (Player_Controller.DeathType DT, Transform Obstacle)
+	public void KillPlayer (DeathType DT, Transform Obstacle)
 	{
 		if(IsPlayerAlive == false)
 		{
